@@ -1,0 +1,86 @@
+using UnityEngine;
+
+public class UIAddBlood : MonoBehaviour {
+
+    private string NormalName;
+    private string PressName;
+    private GameObject FallDiamond;
+    private string FallDiamondPath = "Prefabs/diamond-2";
+	string AlertDiamondDialogueDPath = "UIRes/AlertDiamondDialogue";
+    // Use this for initialization
+    void Start () {
+        NormalName = this.transform.Find("Background").GetComponent<UISprite> ().spriteName;
+        PressName = NormalName + "_press";
+
+        FallDiamond = Resources.Load<GameObject>(FallDiamondPath);
+    }
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	private void OnClick()
+	{
+		if(NormalName != null)
+		{
+			this.GetComponentInChildren<UISprite>().spriteName = NormalName;
+		}
+		leveCamera.OnButton = false;
+
+		if (Mathf.Approximately (0, DLeve.PlayHp))
+			return ;
+		if (Mathf.Approximately (DLeve.PlayInitHp, DLeve.PlayHp))
+			return ;
+		
+		if (Dplayer.PlayerLocalData.Diamond < 2) {
+			
+			//播放钻石不足的对话框
+			Time.timeScale = 0;
+			OpenDialoue();
+			return;
+		}
+
+		if(DLeve.PlayInitHp - DLeve.PlayHp >100)
+			DLeve.PlayHp += 100;
+		else
+			DLeve.PlayHp =DLeve.PlayInitHp;
+		Dplayer.PlayerLocalData.Diamond -= 2;
+		
+		//生成钻石
+		Vector2 pos = Input.mousePosition;
+		Vector2 v1 = Camera.main.ScreenToWorldPoint(pos); //获取当前鼠标世界坐标
+		Vector2 v2 = v1;
+		v2.x = v1.x + 0.6F;
+		GameObject GuardPrefab = Instantiate (FallDiamond,v2, this.transform.rotation) as GameObject;
+
+		Destroy (GuardPrefab, 1);
+
+
+		
+	}
+	private void OnPress()
+	{
+		leveCamera.OnButton = true;
+		if(PressName != null)
+		{
+			this.GetComponentInChildren<UISprite>().spriteName = PressName;
+		}
+	}
+	//开启对话框
+	private void OpenDialoue()
+	{
+		string DialoguePath = AlertDiamondDialogueDPath;
+		string Name = "AlertDiamondDialogue";
+		
+		GameObject DialoguePrefab = Resources.Load<GameObject>(DialoguePath);
+		
+		GameObject Dialogue = Instantiate(DialoguePrefab) as GameObject;
+		GameObject HpPan = GameObject.Find("Anchor/Panel/Dialogue");
+		Dialogue.transform.parent = HpPan.transform;
+		Dialogue.name = Name;
+		Dialogue.transform.localScale = new Vector3(1,1,1);
+		Dialogue.GetComponent<AlertDialogue> ().Price = 45;
+		Dialogue.GetComponent<AlertDialogue> ().GoodType = "Diamond";
+	}
+}

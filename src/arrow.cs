@@ -1,0 +1,121 @@
+using UnityEngine;
+
+/// <summary>
+/// Touch arrow under the field that swaps the active gun; Next steps forward, Prev steps back
+/// through LoadGuns, wrapping at both ends.
+/// </summary>
+public class arrow : MonoBehaviour
+{
+
+		public bool Next;
+		public bool Prev;
+
+		private bool Changing = false;
+		private int LoadGunIindex = 0;
+
+		// Use this for initialization
+		void Start ()
+		{
+				// The index starts at the gun after the active one; the same counter serves both
+				// directions.
+				if (leveCamera.ActiveGunIndex >= leveCamera.LoadGuns.Length - 1) {
+						LoadGunIindex = 0;
+			} else {
+						LoadGunIindex = leveCamera.ActiveGunIndex + 1;
+				}
+		}
+	
+		// Update is called once per frame
+		void Update ()
+		{
+				if (Input.GetMouseButton (0)) {
+
+						Vector2 screenpos = Input.mousePosition;
+						Vector2 worldpos = Camera.main.ScreenToWorldPoint (screenpos);
+
+
+						// Only touches below y -1.9 in world space count as arrow presses.
+						if (worldpos.y > -1.9f)
+								return;
+
+
+
+			if (transform.position.x - 0.5f < worldpos.x) {
+					if (worldpos.x < transform.position.x + 0.5f && Next) {
+										GameObject.Find ("right_arrow_press").GetComponent<SpriteRenderer> ().enabled = true;
+
+						// Changing allows one swap per press; it is cleared when the button is
+						// released.
+						if (!Changing) {
+							Changing = true;
+							Vector3 pos = leveCamera.ActiveGun.GetComponent<SpriteRenderer> ().transform.position;
+
+							Quaternion qua = leveCamera.ActiveGun.GetComponent<SpriteRenderer> ().transform.rotation;
+							Transform trans = leveCamera.ActiveGun.transform.parent;
+							// The icon is destroyed first, while the gun's component is still
+							// reachable.
+							Destroy (leveCamera.ActiveGun.GetComponent<gun> ().GunIcon);
+							Destroy (leveCamera.ActiveGun);
+										leveCamera.ActiveGun = Instantiate (leveCamera.LoadGuns [LoadGunIindex], pos, qua) as GameObject;
+										 
+							leveCamera.ActiveGun.transform.parent = trans;
+							
+							DGun.SetActiveGunName (leveCamera.ActiveGun.name);
+							LoadGunIindex++;
+							if (LoadGunIindex >= leveCamera.LoadGuns.Length) {
+											LoadGunIindex = 0;
+							}
+						}
+
+
+
+								}
+						}
+
+
+			if (transform.position.x - 0.5f < worldpos.x) {
+				if (worldpos.x < transform.position.x + 0.5f && Prev) {
+
+					GameObject.Find ("left_arrow_press").GetComponent<SpriteRenderer> ().enabled = true;
+						if (!Changing) {
+							Changing = true;
+					
+							Vector3 pos = leveCamera.ActiveGun.GetComponent<SpriteRenderer> ().transform.position;
+
+							Quaternion qua = leveCamera.ActiveGun.GetComponent<SpriteRenderer> ().transform.rotation;
+							Transform trans = leveCamera.ActiveGun.transform.parent;
+							Destroy (leveCamera.ActiveGun.GetComponent<gun> ().GunIcon);
+							Destroy (leveCamera.ActiveGun);
+							leveCamera.ActiveGun = Instantiate (leveCamera.LoadGuns [LoadGunIindex], pos, qua) as GameObject;
+							leveCamera.ActiveGun.transform.parent = trans;				
+							DGun.SetActiveGunName (leveCamera.ActiveGun.name);
+							// The index is moved after the swap; Prev from the start index can
+							// bring back the gun that was just swapped out.
+							LoadGunIindex--;
+							if (LoadGunIindex < 0) {
+									LoadGunIindex = leveCamera.LoadGuns.Length-1;
+							}
+						}
+					
+
+
+								}
+				
+						}
+			
+				} else {
+
+			Changing = false;
+			GameObject.Find ("right_arrow_press").GetComponent<SpriteRenderer> ().enabled = false;
+			GameObject.Find ("left_arrow_press").GetComponent<SpriteRenderer> ().enabled = false;
+						
+				}
+		}
+
+		void OnMouseDown ()
+		{
+	
+	
+
+		}
+}
