@@ -31,6 +31,10 @@ public class InitMap : MonoBehaviour
 
     public float DefaulZombieZ = 80;
     public int CountTotall = 2;
+    public int own_gold;
+    public int own_ingot;
+    public float Cost_gold;
+    public float Cost_ingot;
 
 
 

@@ -18,7 +18,7 @@ public class LoadTips
 }
 public class LoadingLeve : MonoBehaviour {
 
-	private string SceneName = "Leve";
+	private string SceneName = "leve";
 	
 	private AsyncOperation async;
 	

@@ -8,4 +8,4 @@ void OnClick() {Statu=-1;string UpAssert=null;if(UpGold) {Statu=DSkill.UpSkill(N
 void CloseSuccess() {transform.parent.parent.parent.parent.Find("Success").gameObject.SetActive(false);
 CancelInvoke("CloseSuccess");}
 string DialoguePath="UIRes/OnOrding";void OpenOrding() {
-}}
+GameObject prefab=Resources.Load<GameObject>(DialoguePath);GameObject temp=Instantiate(prefab) as GameObject;temp.transform.parent=GrandGrandFather;temp.name="OnOrding";temp.transform.localScale=new Vector3(1,1,1);}}

@@ -31,6 +31,7 @@ public class leveCamera : MonoBehaviour
 		Time.timeScale = 1F;
 		Dplayer.LoadPlayerData ();
 		DSkill.Init ();
+		DLeve.LoadLeveData ();
 		DGun.InitLoadedGun ();
 		GunNames = DGun.GetLoadedGunNames ();
 		ActiveGunName = DGun.GetActiveGunName ();

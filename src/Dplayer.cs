@@ -1,0 +1,70 @@
+using UnityEngine;
+using LitJson;
+
+/// <summary>
+/// The furthest level reached: difficulty, map and level.
+/// </summary>
+public class PlayerLeve
+{
+	public int Difficulty;
+	public int Map;
+	public int Leve;
+}
+
+/// <summary>
+/// Persisted as JSON in PlayerPrefs.
+/// </summary>
+public class PlayerData
+{
+	public int GoldCoin;
+	public int Diamond;
+	public PlayerLeve PPlayerLeve = new PlayerLeve();
+}
+
+/// <summary>
+/// The level being chosen or played. It lives only in memory and is kept across scenes.
+/// </summary>
+public class LocalLeve
+{
+	public int Difficulty;
+	public int Map;
+	public int Leve;
+	public int World;
+}
+
+public class Dplayer
+{
+	private static string PlayerKey = "PlayerData000";
+	//新玩家的初始金币
+	private static int InitGold = 2000;
+
+	public static PlayerData PlayerLocalData = NewPlayer();
+
+	public static LocalLeve PlayerLocalLeve = new LocalLeve();
+
+	/// <summary>
+	/// Reads the stored player; a new player gets the starting gold. PlayerLocalLeve is left as it is.
+	/// </summary>
+	public static void LoadPlayerData()
+	{
+		string PlayerValue = PlayerPrefs.GetString(PlayerKey, string.Empty);
+		if (PlayerValue == string.Empty)
+		{
+			PlayerLocalData = NewPlayer();
+			return;
+		}
+		PlayerLocalData = JsonMapper.ToObject<PlayerData>(PlayerValue);
+	}
+
+	public static void UpdataPlayerData()
+	{
+		PlayerPrefs.SetString(PlayerKey, JsonMapper.ToJson(PlayerLocalData));
+	}
+
+	private static PlayerData NewPlayer()
+	{
+		PlayerData Data = new PlayerData();
+		Data.GoldCoin = InitGold;
+		return Data;
+	}
+}
