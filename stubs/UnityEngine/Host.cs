@@ -53,6 +53,8 @@ namespace UnityEngine
                 .SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(mb => mb.enabled && !mb.destroyed).ToList();
         }
 
+        static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy; }
+
         static void OneFrame()
         {
             Time.Advance();
@@ -60,10 +62,10 @@ namespace UnityEngine
             nextFrame.Clear();
             foreach (Action a in pending) a();
             foreach (MonoBehaviour mb in Live())
-                if (!mb.started && !mb.destroyed && mb.enabled) { mb.Wake(); mb.started = true; Call(mb, "Start", null); }
-            foreach (MonoBehaviour mb in Live()) if (mb.started && !mb.destroyed) Call(mb, "FixedUpdate", null);
+                if (!mb.started && Runs(mb)) { mb.Wake(); mb.started = true; Call(mb, "Start", null); }
+            foreach (MonoBehaviour mb in Live()) if (mb.started && Runs(mb)) Call(mb, "FixedUpdate", null);
             Physics2D.Step();
-            foreach (MonoBehaviour mb in Live()) if (mb.started && !mb.destroyed) Call(mb, "Update", null);
+            foreach (MonoBehaviour mb in Live()) if (mb.started && Runs(mb)) Call(mb, "Update", null);
             foreach (Coroutine co in coroutines.ToList())
             {
                 if (co.owner.destroyed || co.owner.gameObject.destroyed) { coroutines.Remove(co); continue; }
