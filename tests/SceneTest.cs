@@ -8,7 +8,7 @@ using Xunit;
 /// Each test starts from an empty host and empty stored data, and builds the objects its scene
 /// would hold: under an inactive root, so that Awake runs once the fields are set, as in a scene.
 /// </summary>
-public abstract class SceneTest
+public abstract class SceneTest : IDisposable
 {
     protected SceneTest()
     {
@@ -20,6 +20,12 @@ public abstract class SceneTest
         DJob.HasReward();
         DGun.InitLoadedGun();
         DSkill.Init();
+    }
+
+    /// <summary>No script threw along the way.</summary>
+    public void Dispose()
+    {
+        Assert.Empty(Host.Errors);
     }
 
     protected static GameObject Root(string name)

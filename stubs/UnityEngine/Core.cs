@@ -58,7 +58,7 @@ namespace UnityEngine
             copy.transform.localPosition = position;
             copy.transform.rotation = rotation;
             foreach (var pair in map.ToList())
-                if (pair.Key is Component c) Host.CopyFields(c, (Component)pair.Value, map);
+                if (pair.Key is Component c && !(c is Transform)) Host.CopyFields(c, (Component)pair.Value, map);
             copy.Register();
             copy.WakeTree();
             if (original is GameObject) return copy;

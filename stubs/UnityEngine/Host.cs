@@ -22,6 +22,14 @@ namespace UnityEngine
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
         /// <summary>Names of the clips played, in order.</summary>
         public static readonly List<string> Sounds = new List<string>();
+        /// <summary>Exceptions thrown by scripts: as in Unity, each is logged and the frame goes on.</summary>
+        public static readonly List<string> Errors = new List<string>();
+
+        static void LogException(Exception e, string where)
+        {
+            Errors.Add(where + ": " + e.GetType().Name + ": " + e.Message);
+            Console.Error.WriteLine(where + ": " + e);
+        }
 
         internal class Invocation
         {
@@ -35,7 +43,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects) go.destroyed = true;
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); nextFrame.Clear(); loads.Clear();
-            Scenes.Clear(); Sounds.Clear(); Physics2D.contacts.Clear();
+            Scenes.Clear(); Sounds.Clear(); Errors.Clear(); Physics2D.contacts.Clear();
             AndroidJavaObject.Calls.Clear();
             Time.Reset(); Input.Reset(); Resources.Reset();
             Screen.width = 854; Screen.height = 480;
@@ -96,7 +104,8 @@ namespace UnityEngine
         /// <summary>Runs a coroutine to its next yield; false once it has ended.</summary>
         internal static bool Step(Coroutine co)
         {
-            if (!co.routine.MoveNext()) return false;
+            try { if (!co.routine.MoveNext()) return false; }
+            catch (Exception e) { LogException(e, co.owner.GetType().Name + " coroutine"); return false; }
             object y = co.routine.Current;
             co.wait = y is WaitForSeconds w ? (object)(Time.time + w.seconds) : y;
             return true;
@@ -164,7 +173,7 @@ namespace UnityEngine
             }
             if (m == null) return;
             try { if (m.Invoke(mb, args) is IEnumerator e) mb.StartCoroutine(e); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            catch (TargetInvocationException e) { LogException(e.InnerException, mb.GetType().Name + "." + name); }
         }
 
         /// <summary>Copies a component's fields to its copy; references into the copied tree are remapped.</summary>
