@@ -19,7 +19,7 @@ public abstract class LeveTest : SceneTest
         Host.Frame();
     }
 
-    static GameObject Load(string path) { return Resources.Load<GameObject>("Prefabs/" + path); }
+    protected static GameObject Load(string path) { return Resources.Load<GameObject>("Prefabs/" + path); }
 
     static void BuildLeve(bool waves)
     {
@@ -58,9 +58,23 @@ public abstract class LeveTest : SceneTest
         Obj(root, "Anchor/Panel/Injury", typeof(SufferInjury));
         Sprite(root, "Anchor/Panel/Foot/Right/GunIcon");
         Obj(root, "Anchor/Panel/Foot/Right/ChangeGuide").SetActive(false);
+        Obj(root, "Anchor/Panel/Foot/Right/CDLabel", typeof(UILabel), typeof(CDLabel)).SetActive(false);
         Obj(root, "Anchor/Panel/Foot/Right", typeof(LeveGuide)).GetComponent<LeveGuide>().Gun = true;
         Button<ChangGun>(root, "Anchor/Panel/Foot/Right/RightButton", "right").Right = true;
         Button<ChangGun>(root, "Anchor/Panel/Foot/Left/LeftButton", "left").Left = true;
+        foreach (string skill in new[] { "Fireball", "Nuke", "Freeze" })
+        {
+            string at = "Anchor/Panel/Foot/Left/Skill/" + skill;
+            Sprite(root, at + "/Animation").atlas = Resources.Load<UIAtlas>("UIRes/UITexture/UI_Common");
+            Obj(root, at + "/CDbar", typeof(UISprite), typeof(SkillCDBar)).GetComponent<SkillCDBar>().CDtime = 1;
+            foreach (string part in new[] { "Light", "Lock", "SkillGuide" }) Obj(root, at + "/" + part).SetActive(false);
+            Obj(root, at, typeof(LeveGuide)).GetComponent<LeveGuide>().Skill = true;
+            SkillButton button = Obj(root, at + "/Button", typeof(SkillButton), typeof(OnOrdingShow)).GetComponent<SkillButton>();
+            button.SkillName = skill;
+            button.EffectAlert = Load(skill == "Freeze" ? "skills/freeze" : "skills/alert");
+            typeof(SkillButton).GetField(skill).SetValue(button, true);
+        }
+        Obj(root, "Anchor/Panel/Foot/Left/Skill", typeof(SkillLeve));
         Obj(root, "Anchor/Panel", typeof(UILevePanel));
         Obj(root, "Mall", typeof(LeveMall));
         Obj(root, "BackgroundMusic", typeof(AudioSource), typeof(BackGroundMusic)).GetComponent<BackGroundMusic>().OnLeve = true;

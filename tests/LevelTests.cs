@@ -47,6 +47,7 @@ public class LevelTests : LeveTest
     public void J16_WavesStartWhenTheFieldIsClearAndSpawnZombiesWithTheirStats()
     {
         LoadLeve(0);
+        Host.Frame();
         Assert.True(GameObject.Find("stRound(Clone)").transform.Find("num_1").gameObject.activeSelf);
         Assert.Equal(3, GameObject.Find("camera/mapRes/ExportPool").transform.childCount);
         Assert.InRange(DLeve.WillCreateNumb, 7, 9);

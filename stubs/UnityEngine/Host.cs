@@ -36,6 +36,7 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string method;
             public float due, rate;
+            public int frame;
         }
 
         /// <summary>Every object gone, time, input, screen and scenes reset.</summary>
@@ -83,7 +84,7 @@ namespace UnityEngine
             foreach (Invocation inv in invokes.ToList())
             {
                 if (inv.owner.destroyed || inv.owner.gameObject.destroyed) { invokes.Remove(inv); continue; }
-                if (inv.due > Time.time || !invokes.Contains(inv)) continue;
+                if (inv.due > Time.time || inv.frame >= Time.frameCount || !invokes.Contains(inv)) continue;
                 if (inv.rate < 0) invokes.Remove(inv); else inv.due += Math.Max(inv.rate, 1e-4f);
                 Call(inv.owner, inv.method, null);
             }
@@ -113,7 +114,8 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate)
         {
-            invokes.Add(new Invocation { owner = owner, method = method, due = Time.time + time, rate = rate });
+            // Not before the next frame, as in Unity: a script started this frame gets its Start first.
+            invokes.Add(new Invocation { owner = owner, method = method, due = Time.time + time, rate = rate, frame = Time.frameCount });
         }
 
         internal static void ScheduleDestroy(Object obj, float at)
