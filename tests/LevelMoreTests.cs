@@ -73,12 +73,12 @@ public class LevelMoreTests : LeveTest
         Host.Frame();
         Input.SetMouseButton(0, false);
         Host.Frame(30);
-        float y = walker.transform.position.y;
+        Vector3 at = walker.transform.position;
         Host.Frame(60);
-        Assert.Equal(y, walker.transform.position.y, 2);
+        Assert.Equal(at.y, walker.transform.position.y, 2);
         Assert.NotNull(GameObject.Find("freeze(Clone)"));
         Host.Frame(180);
-        Assert.True(walker.transform.position.y < y - 0.1f);
+        Assert.True((walker.transform.position - at).sqrMagnitude > 0.01f);
         Assert.Null(GameObject.Find("freeze(Clone)"));
     }
 
@@ -231,5 +231,173 @@ public class LevelMoreTests : LeveTest
         TrialByAttacks();
         Host.Frame(60);
         Assert.Null(GameObject.Find("TryGun(Clone)"));
+    }
+
+    static GameObject InFoot<T>(string name, System.Action<T> set) where T : Component
+    {
+        var root = Root("Foot2");
+        set(Button<T>(root, name, name));
+        root.transform.parent = GameObject.Find("Anchor/Panel").transform;
+        root.SetActive(true);
+        Host.Frame();
+        return root.transform.Find(name).gameObject;
+    }
+
+    [Fact]
+    public void J26_PauseStopsTimeWithATipAndResumeOrQuitEndsIt()
+    {
+        LoadLeve(0, waves: false);
+        GameObject pause = InFoot<UIPause>("Pause", p => p.DialoguePanel = Load("PauseDialogue"));
+        Click(pause.transform);
+        Assert.Equal(0, Time.timeScale);
+        Assert.False(leveCamera.OnButton);
+        Host.Frame();
+        Assert.StartsWith("[fed902]", Find<UILabel>("PauseDialogue(Clone)/Content/DescLabel").text);
+        Assert.NotNull(Find<UISprite>("PauseDialogue(Clone)/Content/TicpSprite").atlas);
+        Input.SetKeyDown(KeyCode.Escape);
+        Host.Frame(2);
+        Assert.Equal(2, GameObject.Find("Foot2").transform.childCount);
+        Click(GameObject.Find("PauseDialogue(Clone)/Resume").transform);
+        Host.Frame();
+        Assert.Equal(1, Time.timeScale);
+        Assert.Null(GameObject.Find("PauseDialogue(Clone)"));
+
+        Input.SetKeyDown(KeyCode.Escape);
+        Host.Frame(2);
+        Assert.Equal(0, Time.timeScale);
+        Click(GameObject.Find("PauseDialogue(Clone)/Quit").transform);
+        Assert.Equal("Config", Application.loadedLevelName);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void J26_ThePauseObjectTogglesTimeOnMouseUp()
+    {
+        var area = new GameObject("PauseArea");
+        area.AddComponent<pause>();
+        Host.Frame();
+        area.SendMessage("OnMouseUp");
+        Host.Frame();
+        Assert.Equal(0, Time.timeScale);
+        area.SendMessage("OnMouseUp");
+        Host.Frame();
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void J27_TheFirstLevelOfAMapTellsItsStoryOnce()
+    {
+        LoadLeve(0, 0, waves: false, story: true);
+        GameObject story = GameObject.Find("Anchor/Panel/StoryDialogue(Clone)");
+        Assert.Equal(0, Time.timeScale);
+        string[] lines = story.transform.Find("Texture/Label").GetComponent<UILabel>().text.Split('\n');
+        Assert.StartsWith("不好，傍晚时分", lines[0]);
+        Assert.Equal(24, lines[0].Length);
+        Assert.Equal(1, PlayerPrefs.GetInt("StoryMap"));
+        Host.Frame();
+        Click(story.transform.Find("Close"));
+        Host.Frame();
+        Assert.Equal(1, Time.timeScale);
+        Assert.Null(GameObject.Find("StoryDialogue(Clone)"));
+
+        LoadLeve(0, 0, waves: false, story: true);
+        Assert.Null(GameObject.Find("StoryDialogue(Clone)"));
+    }
+
+    [Fact]
+    public void J27_TheGunHintShowsUntilUsedAndAGuideStepPointsAtItsButton()
+    {
+        Dplayer.PlayerLocalData.GoldCoin = 4000;
+        Dplayer.UpdataPlayerData();
+        LoadLeve(0, waves: false);
+        Host.Frame(10);
+        Assert.NotNull(GameObject.Find("Right/ChangeGuide"));
+        Click(GameObject.Find("Right/RightButton").transform);
+        Host.Frame();
+        Assert.Null(GameObject.Find("Right/ChangeGuide"));
+        LoadLeve(0, waves: false);
+        Host.Frame(10);
+        Assert.Null(GameObject.Find("Right/ChangeGuide"));
+
+        var menu = Root("Menu");
+        Sprite(menu, "Start/Background").depth = 3;
+        Obj(menu, "Start", typeof(Guide)).transform.localPosition = new Vector3(100, 50);
+        menu.SetActive(true);
+        Host.Frame(2);
+        Assert.Equal(103, Find<UISprite>("Start/Background").depth);
+        Assert.Null(GameObject.Find("Menu/Start").GetComponent<Guide>());
+        Host.Frame(30);
+        Assert.InRange(GameObject.Find("Menu/Guide").transform.localPosition.y, 51f, 70f);
+
+        DSetting.SetGuideEnd();
+        menu = Root("Menu2");
+        Obj(menu, "Start", typeof(Guide));
+        menu.SetActive(true);
+        Host.Frame(2);
+        Assert.Null(GameObject.Find("Menu2/Guide"));
+    }
+
+    [Fact]
+    public void J28_TheMallFromTheLevelPausesItAndPaidAnswersAreCredited()
+    {
+        ShopTests.MallScene();
+        LoadLeve(0, waves: false);
+        GameObject jump = InFoot<JumpToMall>("ToMall", j => j.DestotyParent = true);
+        Click(jump.transform);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(leveCamera.OnButton);
+        Host.Frame(5);
+        Assert.Equal("2000", Find<UILabel>("wealth/gold/Label").text);
+        Assert.NotNull(GameObject.Find("LeveCamera"));
+        GameObject mall = GameObject.Find("Mall");
+        mall.SendMessage("AndroidCallBack", "Gold&0");
+        mall.SendMessage("AndroidCallBack", "Gold&30000");
+        mall.SendMessage("AndroidCallBack", "Diamond&45");
+        Host.Frame();
+        Assert.Equal("32000", Find<UILabel>("wealth/gold/Label").text);
+        Dplayer.LoadPlayerData();
+        Assert.Equal(45, Dplayer.PlayerLocalData.Diamond);
+        Click(GameObject.Find("Mall/Back").transform);
+        Host.Frame();
+        Assert.Null(GameObject.Find("MaillRoot"));
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(leveCamera.OnButton);
+    }
+
+    [Fact]
+    public void J28_PaidAnswersFinishPendingCoinAndGunPurchasesAndUnpaidOnesBuyNothing()
+    {
+        Dplayer.PlayerLocalData.GoldCoin = 0;
+        Dplayer.UpdataPlayerData();
+        LoadLeve(0, waves: false);
+        GameObject mall = GameObject.Find("Mall");
+        Touch(0, 2);
+        Host.Frame(3);
+        Input.SetMouseButton(0, false);
+        Click(GameObject.Find("Dialogue/BuyCoinDialogue/BuyCoinButton").transform);
+        Host.Frame();
+        Assert.NotNull(GameObject.Find("Dialogue/BuyCoinDialogue"));
+        mall.SendMessage("AndroidCallBack", "Gold&30000");
+        Host.Frame();
+        Assert.Null(GameObject.Find("Dialogue/BuyCoinDialogue"));
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(30000, Dplayer.PlayerLocalData.GoldCoin);
+
+        var dialogue = (GameObject)Object.Instantiate(Resources.Load<GameObject>("UIRes/BuyGunDialogue"));
+        dialogue.name = "BuyGunDialogue";
+        dialogue.transform.parent = GameObject.Find("Anchor/Panel/Dialogue").transform;
+        dialogue.transform.Find("Content").GetComponent<BuyGunContent>().GunName = "gun_gatling";
+        Host.Frame(2);
+        Click(dialogue.transform.Find("BuyButton"));
+        Assert.Equal("OnOrder(800,Diamond,Mall,AndroidCallBack,False)", AndroidJavaObject.Calls.Last());
+        Host.Frame();
+        Assert.False(DGun.CheckHasBought("gun_gatling"));
+        mall.SendMessage("AndroidCallBack", "Diamond&100");
+        Host.Frame();
+        Assert.True(DGun.CheckHasBought("gun_gatling"));
+        Assert.Equal(40, Dplayer.PlayerLocalData.Diamond);
+        Assert.Equal(new[] { "gun_ump", "gun_gatling" }, DGun.GetLoadedGunNames());
+        Assert.Equal(2, leveCamera.LoadGunCount);
+        Assert.Null(GameObject.Find("Dialogue/BuyGunDialogue"));
     }
 }

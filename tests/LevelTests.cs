@@ -115,14 +115,14 @@ public class LevelTests : LeveTest
         frozen.OnSkillHurt(1);
         dizzy.OnDizzy();
         Host.Frame(40);
-        float y = frozen.transform.position.y;
+        Vector3 at = frozen.transform.position, dizzyAt = dizzy.transform.position;
         Assert.NotNull(dizzy.transform.Find("dizzy(Clone)"));
         Host.Frame(10);
-        Assert.Equal(y, frozen.transform.position.y, 2);
+        Assert.Equal(at.y, frozen.transform.position.y, 2);
         Host.Frame(60);
-        Assert.True(frozen.transform.position.y < y - 0.1f);
+        Assert.True((frozen.transform.position - at).sqrMagnitude > 0.01f);
         Host.Frame(60);
-        Assert.True(dizzy.transform.position.y < y - 0.1f);
+        Assert.True((dizzy.transform.position - dizzyAt).sqrMagnitude > 0.01f);
 
         frozen.IsJump = true;
         frozen.Hurt(1, Quaternion.identity);

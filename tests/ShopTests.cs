@@ -182,7 +182,7 @@ public class ShopTests : SceneTest
         Assert.Equal(0.05, DSkill.GetSkillVal("Crit"));
     }
 
-    static void MallScene()
+    internal static void MallScene()
     {
         Host.Scenes["Mall"] = () =>
         {
