@@ -38,7 +38,7 @@ public class Dplayer
 	//新玩家的初始金币
 	private static int InitGold = 2000;
 
-	public static PlayerData PlayerLocalData = NewPlayer();
+	public static PlayerData PlayerLocalData = ReadPlayerData();
 
 	public static LocalLeve PlayerLocalLeve = new LocalLeve();
 
@@ -47,13 +47,7 @@ public class Dplayer
 	/// </summary>
 	public static void LoadPlayerData()
 	{
-		string PlayerValue = PlayerPrefs.GetString(PlayerKey, string.Empty);
-		if (PlayerValue == string.Empty)
-		{
-			PlayerLocalData = NewPlayer();
-			return;
-		}
-		PlayerLocalData = JsonMapper.ToObject<PlayerData>(PlayerValue);
+		PlayerLocalData = ReadPlayerData();
 	}
 
 	public static void UpdataPlayerData()
@@ -61,8 +55,11 @@ public class Dplayer
 		PlayerPrefs.SetString(PlayerKey, JsonMapper.ToJson(PlayerLocalData));
 	}
 
-	private static PlayerData NewPlayer()
+	private static PlayerData ReadPlayerData()
 	{
+		string PlayerValue = PlayerPrefs.GetString(PlayerKey, string.Empty);
+		if (PlayerValue != string.Empty)
+			return JsonMapper.ToObject<PlayerData>(PlayerValue);
 		PlayerData Data = new PlayerData();
 		Data.GoldCoin = InitGold;
 		return Data;

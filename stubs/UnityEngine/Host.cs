@@ -58,8 +58,7 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Live()
         {
-            return objects.Where(go => go.activeInHierarchy)
-                .SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(mb => mb.enabled && !mb.destroyed).ToList();
+            return objects.SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
         }
 
         static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy; }
