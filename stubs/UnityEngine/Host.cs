@@ -42,7 +42,7 @@ namespace UnityEngine
         /// <summary>Every object gone, time, input, screen and scenes reset.</summary>
         public static void Clear()
         {
-            foreach (GameObject go in objects) go.destroyed = true;
+            foreach (GameObject go in objects.ToList()) DestroyNow(go);
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); nextFrame.Clear(); loads.Clear();
             Scenes.Clear(); Sounds.Clear(); Errors.Clear(); Physics2D.contacts.Clear();
             AndroidJavaObject.Calls.Clear();
