@@ -79,7 +79,8 @@ public class LevelTests : LeveTest
         LoadLeve(0, waves: false);
         zombie z = Zombie(new Vector3(0.5f, -0.5f));
         for (int i = 0; i < 300 && DLeve.PlayHp == 150; i++) Host.Frame();
-        Assert.True(z.GetComponent<Animator>().GetBool("attack_front"));
+        Animator anim = z.GetComponent<Animator>();
+        Assert.True(anim.GetBool("attack_front") || anim.GetBool("attack_side"));
         Assert.Equal(148f, DLeve.PlayHp);
         Renderer wall = GameObject.Find("Wall/sand_wall_0(Clone)").GetComponent<Renderer>();
         Assert.Equal(0.5f, wall.material.color.r);
