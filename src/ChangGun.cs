@@ -16,12 +16,7 @@ public class ChangGun : MonoBehaviour {
 	void Start () {
 
 		Enable = true;
-		//选取最后一把枪管
-		if (leveCamera.ActiveGunIndex >= leveCamera.LoadGunCount - 1) {
-			LoadGunIindex = 0;
-		} else {
-			LoadGunIindex = leveCamera.ActiveGunIndex;
-		}
+		LoadGunIindex = leveCamera.ActiveGunIndex;
 
 		//获取枪管的Icon
 		if (Right) {

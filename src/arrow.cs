@@ -18,7 +18,7 @@ public class arrow : MonoBehaviour
 		{
 				// The index starts at the gun after the active one; the same counter serves both
 				// directions.
-				if (leveCamera.ActiveGunIndex >= leveCamera.LoadGuns.Length - 1) {
+				if (leveCamera.ActiveGunIndex >= leveCamera.LoadGunCount - 1) {
 						LoadGunIindex = 0;
 			} else {
 						LoadGunIindex = leveCamera.ActiveGunIndex + 1;
@@ -62,7 +62,7 @@ public class arrow : MonoBehaviour
 							
 							DGun.SetActiveGunName (leveCamera.ActiveGun.name);
 							LoadGunIindex++;
-							if (LoadGunIindex >= leveCamera.LoadGuns.Length) {
+							if (LoadGunIindex >= leveCamera.LoadGunCount) {
 											LoadGunIindex = 0;
 							}
 						}
@@ -93,7 +93,7 @@ public class arrow : MonoBehaviour
 							// bring back the gun that was just swapped out.
 							LoadGunIindex--;
 							if (LoadGunIindex < 0) {
-									LoadGunIindex = leveCamera.LoadGuns.Length-1;
+									LoadGunIindex = leveCamera.LoadGunCount-1;
 							}
 						}
 					

@@ -306,6 +306,48 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
+    public void J19_ArrowsFromTheLastGunWrapOnTheLoadedGunsOnly()
+    {
+        Own("gun_double_barrel", "gun_gatling");
+        DGun.SetActiveGunName("gun_gatling");
+        LoadLeve(0, waves: false);
+        foreach (string press in new[] { "right_arrow_press", "left_arrow_press" }) new GameObject(press).AddComponent<SpriteRenderer>();
+        foreach (bool next in new[] { true, false })
+        {
+            var a = new GameObject("Arrow").AddComponent<arrow>();
+            a.transform.position = new Vector3(next ? 2 : -2, -2.5f);
+            a.Next = next;
+            a.Prev = !next;
+        }
+        Host.Frame();
+        string Press(float x)
+        {
+            Touch(x, -2.5f);
+            Host.Frame();
+            Input.SetMouseButton(0, false);
+            Host.Frame();
+            return leveCamera.ActiveGun.name.Replace("(Clone)", "");
+        }
+        Assert.Equal(new[] { "gun_ump", "gun_double_barrel", "gun_gatling", "gun_ump" }, new[] { Press(2), Press(2), Press(2), Press(2) });
+        Assert.Equal(new[] { "gun_ump", "gun_gatling", "gun_double_barrel", "gun_ump" }, new[] { Press(-2), Press(-2), Press(-2), Press(-2) });
+    }
+
+    [Fact]
+    public void J19_ButtonsStepFromTheActiveGunWhenItIsTheLast()
+    {
+        Own("gun_laser", "gun_bazooka");
+        DGun.SetActiveGunName("gun_bazooka");
+        LoadLeve(0, waves: false);
+        Click(GameObject.Find("Right/RightButton").transform);
+        Host.Frame();
+        Assert.Equal("gun_laser", DGun.GetActiveGunName());
+        Click(GameObject.Find("Left/LeftButton").transform);
+        Click(GameObject.Find("Left/LeftButton").transform);
+        Host.Frame();
+        Assert.Equal("gun_ump", DGun.GetActiveGunName());
+    }
+
+    [Fact]
     public void J20_HealthBarHintTitleAndComboFollowTheLevel()
     {
         LoadLeve(2, 1, waves: false);
