@@ -15,7 +15,9 @@ public class ContineButton : MonoBehaviour {
 	private string PressName = "continue_press";
 
 	void Start () {
-		LeveIndex = Dplayer.PlayerLocalLeve.Leve;
+		// On the level screen Continue starts the level that SelectLeve highlighted.
+		SelectLeveContent Content = transform.parent.GetComponentInChildren<SelectLeveContent>();
+		LeveIndex = Content != null ? Content.SelectLeveIndex : Dplayer.PlayerLocalLeve.Leve;
 	}
 
 	void OnPress () {

@@ -193,6 +193,20 @@ public class ChoosingTests : SceneTest
     }
 
     [Fact]
+    public void J10_ContinueWithoutATapStartsTheHighlightedLevel()
+    {
+        Reached(1, 3, 2);
+        Dplayer.PlayerLocalLeve.Map = 3;
+        Click(LeveScreen().transform.Find("Panel/Continue"));
+        Assert.Equal(0, Dplayer.PlayerLocalLeve.Leve);
+        Host.Clear();
+        Dplayer.PlayerLocalLeve.Difficulty = 1;
+        Click(LeveScreen().transform.Find("Panel/Continue"));
+        Assert.Equal(2, Dplayer.PlayerLocalLeve.Leve);
+        Assert.NotNull(GameObject.Find("Panel/LoadingLeve(Clone)"));
+    }
+
+    [Fact]
     public void J11_LoadingShowsATipFillsTheBarAndATapThenLoadsTheLevel()
     {
         bool built = false;
