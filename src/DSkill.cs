@@ -16,7 +16,8 @@ public class SkillConf
 }
 
 /// <summary>
-/// Skill config and the owned level of each skill, saved in PlayerPrefs.
+/// Skill config and the owned level of each skill, saved in PlayerPrefs. A new player owns
+/// Fireball at level 1.
 /// </summary>
 public class DSkill
 {
@@ -30,7 +31,7 @@ public class DSkill
 		TextAsset Assert = Resources.Load(TextFileName) as TextAsset;
 		SkillConfs = JsonMapper.ToObject<SkillConf[]>(Assert.text);
 		string Value = PlayerPrefs.GetString(SkillKey, string.Empty);
-		SkillLeves = Value == string.Empty ? new Dictionary<string, int>() : JsonMapper.ToObject<Dictionary<string, int>>(Value);
+		SkillLeves = Value == string.Empty ? new Dictionary<string, int>() { { "Fireball", 1 } } : JsonMapper.ToObject<Dictionary<string, int>>(Value);
 	}
 
 	/// <summary>

@@ -10,7 +10,6 @@ public class LevelMoreTests : LeveTest
     [Fact]
     public void J23_AfterItsCooldownTheFireballButtonDropsBombsThatHurtZombies()
     {
-        Skill("Fireball", 1);
         LoadLeve(0, waves: false);
         Transform fireball = SkillUi("Fireball");
         zombie z = Zombie(new Vector3(0, 1), 100, 0);
@@ -51,8 +50,7 @@ public class LevelMoreTests : LeveTest
     [Fact]
     public void J23_AwakeGuardsFireTheNukeAndTheFreezeAndALockedGuardShowsTheLock()
     {
-        Skill("Nuke", 1);
-        Skill("Freeze", 1);
+        PlayerPrefs.SetString("SkillLeve000", "{\"Nuke\":1,\"Freeze\":1}");
         LoadLeve(0, waves: false);
         GameObject nuke = Guard("Nuke", -1), freeze = Guard("Freeze", 1), bomb = Guard("Fireball", 2);
         Host.Frame();

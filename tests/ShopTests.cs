@@ -163,6 +163,16 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
+    public void J13_ANewPlayerOwnsTheFireballAtLevelOne()
+    {
+        Transform shop = SkillShop();
+        Obj(shop.gameObject, "Grid/Fireball/Icon", typeof(SkillSelect));
+        Host.Frame();
+        Click(shop.Find("Grid/Fireball/Icon"));
+        Assert.Equal("轰炸\nLv1\n8000\n40", Find<UILabel>("Doc/Label").text);
+    }
+
+    [Fact]
     public void J13_WhenShortTheUpgradeIsOrderedAndAPaidAnswerFinishesIt()
     {
         Dplayer.PlayerLocalData.GoldCoin = 100;
