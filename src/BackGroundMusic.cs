@@ -4,12 +4,20 @@ public class BackGroundMusic : MonoBehaviour
 {
     public bool OnLeve;
     public bool IsStop;
+    private static BackGroundMusic Kept;
     void Awake()
     {
         IsStop = false;
         if (!OnLeve)
         {
-            // Outside the level scene, the player survives scene loads.
+            // Outside the level scene, one player survives scene loads; a scene's own copy of it
+            // goes once another is kept.
+            if (Kept != null)
+            {
+                Destroy(gameObject);
+                return;
+            }
+            Kept = this;
             DontDestroyOnLoad(transform.gameObject);
         }
         if (DSetting.MusicOpen)

@@ -29,10 +29,10 @@ public class Barrel : MonoBehaviour
 		if (IsBulletLight) {
 			CreatBulletLight();
 				}
-		// ChildBarrel stays set until the coroutine clears it, so several removal coroutines can
-		// start on consecutive frames.
+		// ChildBarrel is cleared as the removal starts, so one removal runs per blast.
 		if (ChildBarrel) {
 			StartCoroutine(OnBulletLight());
+			ChildBarrel = null;
 				}
 	}
 	IEnumerator OnBulletLight()

@@ -97,8 +97,6 @@ public class ChangGun : MonoBehaviour {
 
 		//父窗口
 		Transform Father = leveCamera.ActiveGun.transform.parent;
-		//删除老枪管
-		Destroy (leveCamera.ActiveGun);
 		
 		string GunPath = "Prefabs/guns/";
 		GunPath = GunPath + GunName;
@@ -112,6 +110,10 @@ public class ChangGun : MonoBehaviour {
 			Enable = true;
 			return;
 		}
+		//删除老枪管
+		Destroy (leveCamera.ActiveGun);
+		//试用属性写在新枪管上，不写进共用的预制体
+		GunPrefab = Instantiate (GunPrefab, Position, Rotation) as GameObject;
 		GunPrefab.GetComponent<gun> ().IsTry = true;
 		GunPrefab.GetComponent<gun> ().minus_coin = gun.ExpendGold;
 		double GunAttr = gun.ShootSpeed + 2 * DSkill.GetSkillVal("ShootSpeed");
@@ -154,7 +156,7 @@ public class ChangGun : MonoBehaviour {
 		GunPrefab.GetComponent<gun> ().Dizziness = Fortune;
 		GunPrefab.GetComponent<gun> ().BlowRadius = (float)gun.BlowRadius;
 
-		leveCamera.ActiveGun = Instantiate (GunPrefab, Position, Rotation) as GameObject;
+		leveCamera.ActiveGun = GunPrefab;
 		//加载父节点
 		leveCamera.ActiveGun.transform.parent = Father;
 		//设置枪管图片

@@ -21,9 +21,10 @@ public partial class Guide : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		// Removes this component at start. Guide is a partial class, so its other members must be
-		// declared with it.
-		Destroy(GetComponent<Guide>());
+		// Removes this component at start once the guide has ended, since no step opens then. Guide
+		// is a partial class, so its other members must be declared with it.
+		if (DSetting.GuideIndex < 0)
+			Destroy(GetComponent<Guide>());
 	}
 
 	void OnClick(){

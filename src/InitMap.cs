@@ -343,6 +343,7 @@ public class InitMap : MonoBehaviour
         IObj.DespairProb = (float)zom.DespairProb;
         IObj.AngryProb = (float)zom.AngryProb;
         DLeve.LeveZombieTotall += IObj.Number;
-        ZombieList.Add(IObj);
+        // A rate of 0 adds nothing to the pool, so GetZombie never draws from an empty type.
+        if (IObj.Number > 0) ZombieList.Add(IObj);
     }
 }

@@ -9,7 +9,7 @@ void OnPress(bool Param) {if(Param) {GetComponentInChildren<UISprite>().spriteNa
 void OnDrag() {IsDrag=true;}
 void OnClick() {if(IsMove)return;if(!IsCenter) {float CenterPath=MapIndex*CellWidth*-1;SpringPanel.Begin(mDrag.gameObject,new Vector3(CenterPath,0,0),8.0f).onFinished=OnDragFinished;
 /* 修改地图右边开始按钮的属性*/
-SetContinue(IsLock);StartCoroutine(StopMove());}else{if(!IsLock) {GetComponentInChildren<UISprite>().spriteName=PressName;Dplayer.PlayerLocalLeve.Map=MapIndex;ContinueFather.Find("Continue").GetComponentInChildren<ContineButton>().JumpScene();
+SetContinue(IsLock);IsMove=true;StartCoroutine(StopMove());}else{if(!IsLock) {GetComponentInChildren<UISprite>().spriteName=PressName;Dplayer.PlayerLocalLeve.Map=MapIndex;ContinueFather.Find("Continue").GetComponentInChildren<ContineButton>().JumpScene();
 }
 IsMove=false;}}
 IEnumerator StopMove() {

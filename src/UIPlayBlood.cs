@@ -41,9 +41,8 @@ public class UIPlayBlood : MonoBehaviour
 		if (!EndInit)
 						return;
 		
-		// A change to zero is skipped here; the defeat path is reached when SetPlayBlood clamps a
-		// negative value to 0.
-		if (!Mathf.Approximately (DLeve.PlayHp, TempHp) && DLeve.PlayHp != 0) {
+		// A change to zero or below reaches the defeat path in SetPlayBlood, which clamps it to 0.
+		if (!Mathf.Approximately (DLeve.PlayHp, TempHp)) {
 
 						if (DLeve.PlayHp > 0)
 										IsOpen = false;

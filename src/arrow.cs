@@ -16,12 +16,14 @@ public class arrow : MonoBehaviour
 		// Use this for initialization
 		void Start ()
 		{
-				// The index starts at the gun after the active one; the same counter serves both
-				// directions.
+				// Next starts at the gun after the active one, Prev at the gun before it.
 				if (leveCamera.ActiveGunIndex >= leveCamera.LoadGunCount - 1) {
 						LoadGunIindex = 0;
 			} else {
 						LoadGunIindex = leveCamera.ActiveGunIndex + 1;
+				}
+				if (Prev) {
+						LoadGunIindex = leveCamera.ActiveGunIndex > 0 ? leveCamera.ActiveGunIndex - 1 : leveCamera.LoadGunCount - 1;
 				}
 		}
 	
@@ -89,8 +91,6 @@ public class arrow : MonoBehaviour
 							leveCamera.ActiveGun = Instantiate (leveCamera.LoadGuns [LoadGunIindex], pos, qua) as GameObject;
 							leveCamera.ActiveGun.transform.parent = trans;				
 							DGun.SetActiveGunName (leveCamera.ActiveGun.name);
-							// The index is moved after the swap; Prev from the start index can
-							// bring back the gun that was just swapped out.
 							LoadGunIindex--;
 							if (LoadGunIindex < 0) {
 									LoadGunIindex = leveCamera.LoadGunCount-1;

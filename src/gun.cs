@@ -170,6 +170,7 @@ public class gun : MonoBehaviour
 					// firing.
 					OpenBuyCoinDialogue();
 					isFireing = false;
+					IsCreatBullet = false;
 					return;
 				}
 				// The displayed value is not floored: with minus_coin 2.5, the text shows "-2.5$"

@@ -36,8 +36,8 @@ public class leveCamera : MonoBehaviour
 		GunNames = DGun.GetLoadedGunNames ();
 		ActiveGunName = DGun.GetActiveGunName ();
 		LoadGunCount = GunNames.Length;
-		// The array has one extra slot so that AddLoadedGun can append a single gun. A second
-		// append overflows, because GunNames never grows.
+		// The array has one extra slot for the first gun that AddLoadedGun appends; it grows for
+		// more.
 		LoadGuns = new GameObject[GunNames.Length + 1];
 		string CurrGunName = string.Empty;
 		for (int i =0; i < GunNames.Length; i ++) {
@@ -91,7 +91,9 @@ public class leveCamera : MonoBehaviour
 
 	public void AddLoadedGun(string GunName)
 	{
-		int mysize = GunNames.Length;
+		int mysize = LoadGunCount;
+		if (mysize >= LoadGuns.Length)
+			System.Array.Resize (ref LoadGuns, mysize + 1);
 		InitLoadedGun (mysize, GunName);
 		LoadGunCount ++;
 	}

@@ -297,8 +297,7 @@ public class zombie : MonoBehaviour
 
         Destroy(gameObject, 0.1f);
         DLeve.LiveZombieNmb--; //存活的僵尸
-        // This counter is never lowered below 1 here.
-        if (DLeve.OnAttackNumb > 1) DLeve.OnAttackNumb--;//正在攻击的僵尸数目
+        if (IsAttack && DLeve.OnAttackNumb > 0) DLeve.OnAttackNumb--;//正在攻击的僵尸数目
         DJob.UpdateJobData(gameObject.name);
         DLeve.Batter++;//连劈数
     }
@@ -577,7 +576,8 @@ public class zombie : MonoBehaviour
         // Freezes do not stack. A freeze arriving during another is ignored.
         if (OnFreeze) return;
         OnFreeze = true;
-        OnPause();
+        // A stunned zombie is already paused; pausing again would save its zero force.
+        if (!IsPause) OnPause();
         StartCoroutine(RecoverSkillHurt(PauseTime));
     }
     IEnumerator RecoverSkillHurt(float PauseTime)

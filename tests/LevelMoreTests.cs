@@ -193,6 +193,7 @@ public class LevelMoreTests : LeveTest
         Click(dialogue.transform.Find("CloseButton"));
         Host.Frame();
         Assert.Equal("gun_ump(Clone)", leveCamera.ActiveGun.name);
+        Assert.False(Load("guns/gun_m870p").GetComponent<gun>().IsTry);
         Assert.Equal(1, Time.timeScale);
         Assert.False(DGun.CheckHasBought("gun_m870p"));
         Assert.False(GameObject.Find("Mall").GetComponent<LeveMall>().IsBuyGun);
@@ -229,6 +230,12 @@ public class LevelMoreTests : LeveTest
         TrialByAttacks();
         Host.Frame(60);
         Assert.Null(GameObject.Find("TryGun(Clone)"));
+
+        TrialByAttacks();
+        DLeve.TryGunName = "gun_missing";
+        for (int i = 0; i < 300 && GameObject.Find("Foot/Right/CDLabel") == null; i++) Host.Frame();
+        Host.Frame();
+        Assert.True(leveCamera.ActiveGun);
     }
 
     static GameObject InFoot<T>(string name, System.Action<T> set) where T : Component
@@ -323,9 +330,12 @@ public class LevelMoreTests : LeveTest
         menu.SetActive(true);
         Host.Frame(2);
         Assert.Equal(103, Find<UISprite>("Start/Background").depth);
-        Assert.Null(GameObject.Find("Menu/Start").GetComponent<Guide>());
         Host.Frame(30);
         Assert.InRange(GameObject.Find("Menu/Guide").transform.localPosition.y, 51f, 70f);
+        Click(GameObject.Find("Menu/Start").transform);
+        Host.Frame();
+        Assert.Equal(3, Find<UISprite>("Start/Background").depth);
+        Assert.Equal(1, DSetting.GuideIndex);
 
         DSetting.SetGuideEnd();
         menu = Root("Menu2");
@@ -381,12 +391,16 @@ public class LevelMoreTests : LeveTest
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(30000, Dplayer.PlayerLocalData.GoldCoin);
 
-        var dialogue = (GameObject)Object.Instantiate(Resources.Load<GameObject>("UIRes/BuyGunDialogue"));
-        dialogue.name = "BuyGunDialogue";
-        dialogue.transform.parent = GameObject.Find("Anchor/Panel/Dialogue").transform;
-        dialogue.transform.Find("Content").GetComponent<BuyGunContent>().GunName = "gun_gatling";
-        Host.Frame(2);
-        Click(dialogue.transform.Find("BuyButton"));
+        Transform Offer(string gun)
+        {
+            var dialogue = (GameObject)Object.Instantiate(Resources.Load<GameObject>("UIRes/BuyGunDialogue"));
+            dialogue.name = "BuyGunDialogue";
+            dialogue.transform.parent = GameObject.Find("Anchor/Panel/Dialogue").transform;
+            dialogue.transform.Find("Content").GetComponent<BuyGunContent>().GunName = gun;
+            Host.Frame(2);
+            return dialogue.transform.Find("BuyButton");
+        }
+        Click(Offer("gun_gatling"));
         Assert.Equal("OnOrder(800,Diamond,Mall,AndroidCallBack,False)", AndroidJavaObject.Calls.Last());
         Host.Frame();
         Assert.False(DGun.CheckHasBought("gun_gatling"));
@@ -397,5 +411,7 @@ public class LevelMoreTests : LeveTest
         Assert.Equal(new[] { "gun_ump", "gun_gatling" }, DGun.GetLoadedGunNames());
         Assert.Equal(2, leveCamera.LoadGunCount);
         Assert.Null(GameObject.Find("Dialogue/BuyGunDialogue"));
+        Click(Offer("gun_m870p"));
+        Assert.Equal(new[] { "gun_ump", "gun_gatling", "gun_m870p" }, leveCamera.LoadGuns.Select(g => g.name));
     }
 }

@@ -58,6 +58,13 @@ public class LevelTests : LeveTest
         Assert.Equal(3f, first.transform.position.y, 1);
         Assert.Equal(3, DLeve.CreatedNumb);
         Assert.Equal(1 - 3f / DLeve.WillCreateNumb, Find<UISprite>("Progress/Bar").fillAmount, 3);
+
+        LoadLeve(0, waves: false);
+        DLeve.DataLeve.Leve[0].Zombie = new[] { DLeve.DataLeve.Leve[0].Zombie[0], new LeveZombie { Name = "zombie_fast" } };
+        GameObject.Find("camera/mapRes").GetComponent<InitMap>().enabled = true;
+        Host.Frame(400);
+        Assert.Equal(0, GameObject.Find("camera/mapRes/ExportPool").transform.childCount);
+        Assert.Equal(DLeve.LeveZombieTotall, DLeve.CreatedNumb);
         Assert.Equal(180f * 3 / DLeve.WillCreateNumb - 90, Find<Transform>("Progress/Card").localPosition.x, 3);
 
         int firstWave = DLeve.LeveZombieTotall;
@@ -140,6 +147,15 @@ public class LevelTests : LeveTest
         Assert.Equal(2, DLeve.Batter);
         Assert.Equal(2, DJob.JobData.Job_0);
         Assert.NotNull(GameObject.Find("fall_coin(Clone)"));
+
+        zombie both = Zombie(new Vector3(0, 2));
+        Host.Frame(30);
+        both.OnDizzy();
+        both.OnSkillHurt(0.5f);
+        Host.Frame(130);
+        at = both.transform.position;
+        Host.Frame(20);
+        Assert.True((both.transform.position - at).sqrMagnitude > 0.01f);
     }
 
     [Fact]
@@ -234,8 +250,6 @@ public class LevelTests : LeveTest
         Assert.Equal(90, map.own_gold);
         Assert.Equal(1990, Dplayer.PlayerLocalData.GoldCoin);
         Host.Frame(30);
-        Assert.All(Host.Errors, e => Assert.StartsWith("Barrel coroutine: ArgumentOutOfRangeException", e));
-        Host.Errors.Clear();
 
         Input.SetMouseButton(0, false);
         Click(GameObject.Find("Left/LeftButton").transform);
@@ -246,6 +260,14 @@ public class LevelTests : LeveTest
         Host.Frame(61);
         Assert.InRange(far.HP, 100 - 6 * 8f, 100 - 4 * 4f);
         Assert.Contains("laser", Host.Sounds);
+
+        Dplayer.PlayerLocalData.GoldCoin = 0;
+        Host.Frame(20);
+        Click(GameObject.Find("Dialogue/BuyCoinDialogue/BuyCoinButton").transform);
+        GameObject.Find("Mall").SendMessage("AndroidCallBack", "Gold&600");
+        int paid = Dplayer.PlayerLocalData.GoldCoin;
+        Host.Frame(20);
+        Assert.True(Dplayer.PlayerLocalData.GoldCoin < paid);
     }
 
     [Fact]
@@ -329,7 +351,7 @@ public class LevelTests : LeveTest
             return leveCamera.ActiveGun.name.Replace("(Clone)", "");
         }
         Assert.Equal(new[] { "gun_ump", "gun_double_barrel", "gun_gatling", "gun_ump" }, new[] { Press(2), Press(2), Press(2), Press(2) });
-        Assert.Equal(new[] { "gun_ump", "gun_gatling", "gun_double_barrel", "gun_ump" }, new[] { Press(-2), Press(-2), Press(-2), Press(-2) });
+        Assert.Equal(new[] { "gun_double_barrel", "gun_ump", "gun_gatling", "gun_double_barrel" }, new[] { Press(-2), Press(-2), Press(-2), Press(-2) });
     }
 
     [Fact]
@@ -441,13 +463,13 @@ public class LevelTests : LeveTest
         Assert.Equal(2, DPassLeve.GetScore(0));
     }
 
-    static GameObject Defeat()
+    static GameObject Defeat(float hp = 0)
     {
         LoadLeve(0, waves: false);
         DLeve.CreatedNumb = 3;
         DLeve.LiveZombieNmb = 1;
         Host.Frame(2);
-        DLeve.PlayHp = -2;
+        DLeve.PlayHp = hp;
         Host.Frame();
         return GameObject.Find("Anchor/Panel/Dialogue/FailureDialogue");
     }
@@ -485,7 +507,7 @@ public class LevelTests : LeveTest
         Assert.Equal(150f, DLeve.PlayHp);
         Assert.Equal(1, Time.timeScale);
 
-        dialogue = Defeat();
+        dialogue = Defeat(-2);
         Host.Frame();
         Click(dialogue.transform.Find("Resurrection/ReCancelButton"));
         Host.Frame();

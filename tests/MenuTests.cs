@@ -51,6 +51,15 @@ public class MenuTests : SceneTest
         DSetting.MusicOpen = true;
         Host.Frame(5);
         Assert.True(music.GetComponent<AudioSource>().isPlaying);
+
+        var copies = new System.Collections.Generic.List<GameObject>();
+        Host.Scenes["SelectLeve"] = () => copies.Add(UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UIRes/BackGroundMusic")) as GameObject);
+        Application.LoadLevel("SelectLeve");
+        Host.Frame();
+        Application.LoadLevel("SelectLeve");
+        Host.Frame();
+        Assert.True(music);
+        Assert.False(copies[0] || copies[1]);
     }
 
     [Fact]
