@@ -58,13 +58,6 @@ public class LevelTests : LeveTest
         Assert.Equal(3f, first.transform.position.y, 1);
         Assert.Equal(3, DLeve.CreatedNumb);
         Assert.Equal(1 - 3f / DLeve.WillCreateNumb, Find<UISprite>("Progress/Bar").fillAmount, 3);
-
-        LoadLeve(0, waves: false);
-        DLeve.DataLeve.Leve[0].Zombie = new[] { DLeve.DataLeve.Leve[0].Zombie[0], new LeveZombie { Name = "zombie_fast" } };
-        GameObject.Find("camera/mapRes").GetComponent<InitMap>().enabled = true;
-        Host.Frame(400);
-        Assert.Equal(0, GameObject.Find("camera/mapRes/ExportPool").transform.childCount);
-        Assert.Equal(DLeve.LeveZombieTotall, DLeve.CreatedNumb);
         Assert.Equal(180f * 3 / DLeve.WillCreateNumb - 90, Find<Transform>("Progress/Card").localPosition.x, 3);
 
         int firstWave = DLeve.LeveZombieTotall;
@@ -78,6 +71,13 @@ public class LevelTests : LeveTest
         Assert.InRange(DLeve.LeveZombieTotall - firstWave, 4, 6);
         Host.Frame(200);
         Assert.Contains(Zombies(), z => z.name == "zombie_fast");
+
+        LoadLeve(0, waves: false);
+        DLeve.DataLeve.Leve[0].Zombie = new[] { DLeve.DataLeve.Leve[0].Zombie[0], new LeveZombie { Name = "zombie_fast" } };
+        GameObject.Find("camera/mapRes").GetComponent<InitMap>().enabled = true;
+        Host.Frame(400);
+        Assert.Equal(0, GameObject.Find("camera/mapRes/ExportPool").transform.childCount);
+        Assert.Equal(DLeve.LeveZombieTotall, DLeve.CreatedNumb);
     }
 
     [Fact]
