@@ -7,7 +7,7 @@ public class ChangGun : MonoBehaviour {
 	public bool Right;
 	private string PressName;
 	private string NormalName;
-	private static int LoadGunIindex;
+	private static int LoadGunIndex;
 	//枪管图片
 	private static UISprite GunIcon;
 	private static  string GunName;
@@ -16,7 +16,7 @@ public class ChangGun : MonoBehaviour {
 	void Start () {
 
 		Enable = true;
-		LoadGunIindex = leveCamera.ActiveGunIndex;
+		LoadGunIndex = leveCamera.ActiveGunIndex;
 
 		//获取枪管的Icon
 		if (Right) {
@@ -62,14 +62,14 @@ public class ChangGun : MonoBehaviour {
 		
 		
 		if (Left) {
-			 LoadGunIindex ++;
-			if(LoadGunIindex >= leveCamera.LoadGunCount)
-				LoadGunIindex = 0;
+			 LoadGunIndex ++;
+			if(LoadGunIndex >= leveCamera.LoadGunCount)
+				LoadGunIndex = 0;
 		}
 		if (Right) {
-			LoadGunIindex --;
-			if(LoadGunIindex < 0)
-				LoadGunIindex = leveCamera.LoadGunCount -1 ;
+			LoadGunIndex --;
+			if(LoadGunIndex < 0)
+				LoadGunIndex = leveCamera.LoadGunCount -1 ;
 
 			this.transform.parent.GetComponent<LeveGuide>().EndGunGuide();
 		}
@@ -82,7 +82,7 @@ public class ChangGun : MonoBehaviour {
 //默认枪管
 	public static void ChangeDefaulGun()
 	{
-		LoadGunIindex = 0;
+		LoadGunIndex = 0;
 		OnChange (false);
 	}
 
@@ -163,14 +163,14 @@ public class ChangGun : MonoBehaviour {
 		SetGunIcon ();
 		
 	}
-	//设置当前枪管为LoadGunIindex
+	//设置当前枪管为LoadGunIndex
 	public static void OnChange(bool IsRecover = false)
 	{
 		Enable = true;
 		//是否默认
 		if(IsRecover)
 		{
-			LoadGunIindex = leveCamera.ActiveGunIndex;
+			LoadGunIndex = leveCamera.ActiveGunIndex;
 		}
 
 		//位置，朝向
@@ -182,7 +182,7 @@ public class ChangGun : MonoBehaviour {
 		//删除老枪管
 		Destroy (leveCamera.ActiveGun);
 		//生成新枪管
-		leveCamera.ActiveGun = Instantiate (leveCamera.LoadGuns [LoadGunIindex], Position, Rotation) as GameObject;
+		leveCamera.ActiveGun = Instantiate (leveCamera.LoadGuns [LoadGunIndex], Position, Rotation) as GameObject;
 		//加载父节点
 		leveCamera.ActiveGun.transform.parent = Father;
 		//设置枪管图片

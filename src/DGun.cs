@@ -42,8 +42,8 @@ public class DGun
 	{
 		if (GunConfs != null)
 			return;
-		TextAsset Assert = Resources.Load(TextFileName) as TextAsset;
-		GunConfs = JsonMapper.ToObject<GunConf[]>(Assert.text);
+		TextAsset Asset = Resources.Load(TextFileName) as TextAsset;
+		GunConfs = JsonMapper.ToObject<GunConf[]>(Asset.text);
 	}
 
 	public static GunConf GetGunConf(string Name)

@@ -37,8 +37,8 @@ public class DJob
 		{
 			if (Comp == null)
 			{
-				TextAsset Assert = Resources.Load(TextFileName) as TextAsset;
-				Comp = JsonMapper.ToObject<JobConf>(Assert.text);
+				TextAsset Asset = Resources.Load(TextFileName) as TextAsset;
+				Comp = JsonMapper.ToObject<JobConf>(Asset.text);
 			}
 			return Comp;
 		}

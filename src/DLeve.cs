@@ -70,8 +70,8 @@ public class DLeve
 	/// </summary>
 	public static void LoadLeveData()
 	{
-		TextAsset Assert = Resources.Load(TextFileName) as TextAsset;
-		LeveData[] Leves = JsonMapper.ToObject<LeveData[]>(Assert.text);
+		TextAsset Asset = Resources.Load(TextFileName) as TextAsset;
+		LeveData[] Leves = JsonMapper.ToObject<LeveData[]>(Asset.text);
 		DataLeve = Leves[Dplayer.PlayerLocalLeve.Leve];
 		PlayInitHp = DataLeve.Hp;
 		PlayHp = PlayInitHp;

@@ -28,8 +28,8 @@ public class DSkill
 
 	public static void Init()
 	{
-		TextAsset Assert = Resources.Load(TextFileName) as TextAsset;
-		SkillConfs = JsonMapper.ToObject<SkillConf[]>(Assert.text);
+		TextAsset Asset = Resources.Load(TextFileName) as TextAsset;
+		SkillConfs = JsonMapper.ToObject<SkillConf[]>(Asset.text);
 		string Value = PlayerPrefs.GetString(SkillKey, string.Empty);
 		SkillLeves = Value == string.Empty ? new Dictionary<string, int>() { { "Fireball", 1 } } : JsonMapper.ToObject<Dictionary<string, int>>(Value);
 	}

@@ -25,8 +25,8 @@ public class DZombie
 	{
 		if (Confs == null)
 		{
-			TextAsset Assert = Resources.Load(TextFileName) as TextAsset;
-			Confs = JsonMapper.ToObject<ZombieConf[]>(Assert.text);
+			TextAsset Asset = Resources.Load(TextFileName) as TextAsset;
+			Confs = JsonMapper.ToObject<ZombieConf[]>(Asset.text);
 		}
 		foreach (ZombieConf Conf in Confs)
 		{

@@ -88,7 +88,7 @@ public class DailyContent : MonoBehaviour {
 		if(DailyValue ==string.Empty){
 			
 			
-			InitJobArchive(1);
+			InitDailyArchive(1);
 		}else{
 			PreviousDay =JsonMapper.ToObject<LastDay>(DailyValue);
 		}
@@ -101,7 +101,7 @@ public class DailyContent : MonoBehaviour {
 	public void UpdateDailyArchive(){
 
 		if(PreviousDay ==null){
-			InitJobArchive(1);
+			InitDailyArchive(1);
 		}
 
 		PreviousDay.DayCount ++ ;
@@ -120,7 +120,7 @@ public class DailyContent : MonoBehaviour {
 		PlayerPrefs.SetString(DailyKey,PreJson);
 		
 	}
-	private void InitJobArchive(int DayCount){
+	private void InitDailyArchive(int DayCount){
 
 		string  Day =DateTime.Now.ToString("yyyyMMdd");
 

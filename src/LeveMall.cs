@@ -26,15 +26,15 @@ public class LeveMall : MonoBehaviour {
 	public void AndroidCloseOnOrding(string OrderStatus)
 	{
 		//复活中
-		GameObject OnOrdingRord = GameObject.Find ("Anchor/Panel/OnOrding");
-		if (OnOrdingRord != null) {
-			Destroy(OnOrdingRord);
+		GameObject OnOrding = GameObject.Find ("Anchor/Panel/OnOrding");
+		if (OnOrding != null) {
+			Destroy(OnOrding);
 			return ;
 		}
 
-		OnOrdingRord = GameObject.Find ("MaillRoot/Camera/Anchor/MallPanel/Mall/OnOrding");
-		if (OnOrdingRord != null) {
-			Destroy(OnOrdingRord);
+		OnOrding = GameObject.Find ("MaillRoot/Camera/Anchor/MallPanel/Mall/OnOrding");
+		if (OnOrding != null) {
+			Destroy(OnOrding);
 		}
 	}
 
@@ -42,9 +42,9 @@ public class LeveMall : MonoBehaviour {
 	public void AndroidCallBack(string OrderStatus)
 	{
 		//复活中
-		GameObject OnOrdingRord = GameObject.Find ("Anchor/Panel/OnOrding");
-		if (OnOrdingRord != null) {
-			Destroy(OnOrdingRord);
+		GameObject OnOrding = GameObject.Find ("Anchor/Panel/OnOrding");
+		if (OnOrding != null) {
+			Destroy(OnOrding);
 		}
 
 		string[] TempString = OrderStatus.Split ('&');

@@ -105,8 +105,8 @@ public class LoadingLeve : MonoBehaviour {
 	private Tip LoadTips(){
 		
 			
-			TextAsset Assert =Resources.Load(TextFileName) as TextAsset;
-			LoadTips TipsData = JsonMapper.ToObject<LoadTips>(Assert.text);
+			TextAsset Asset =Resources.Load(TextFileName) as TextAsset;
+			LoadTips TipsData = JsonMapper.ToObject<LoadTips>(Asset.text);
 			// Random.Range with ints excludes the upper bound. An empty tip list throws.
 			int  Index =Random.Range(0,TipsData.LoadTip.Length);
 		
@@ -137,7 +137,7 @@ public class LoadingLeve : MonoBehaviour {
 	/// <summary>
 	/// The scene activates only after the player taps once loading is done.
 	/// </summary>
-	public  void OnContiueLoading(){
+	public  void OnContinueLoading(){
 		if(LoadingComplete  )
 		{
 			async.allowSceneActivation = true;

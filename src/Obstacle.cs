@@ -21,10 +21,10 @@ public class Obstacle : MonoBehaviour
     {
         if (col.tag == "Bullet")
         {
-            StartCoroutine(PlayAudioObstacl());
+            StartCoroutine(PlayAudioObstacle());
         }
     }
-    IEnumerator PlayAudioObstacl()  //延迟播放打到障碍物的声音
+    IEnumerator PlayAudioObstacle()  //延迟播放打到障碍物的声音
     {
         // Waits one frame before playing; it does not wait a second.
         yield return 1;

@@ -14,7 +14,7 @@ public class ShadeTexture : MonoBehaviour {
 	void OnClick(){
 	
 		
-		transform.parent.GetComponent<LoadingLeve>().OnContiueLoading();
+		transform.parent.GetComponent<LoadingLeve>().OnContinueLoading();
 		
 	}
 }

@@ -37,7 +37,7 @@ public class UIAddBlood : MonoBehaviour {
 			
 			//播放钻石不足的对话框
 			Time.timeScale = 0;
-			OpenDialoue();
+			OpenDialogue();
 			return;
 		}
 
@@ -68,7 +68,7 @@ public class UIAddBlood : MonoBehaviour {
 		}
 	}
 	//开启对话框
-	private void OpenDialoue()
+	private void OpenDialogue()
 	{
 		string DialoguePath = AlertDiamondDialogueDPath;
 		string Name = "AlertDiamondDialogue";

@@ -152,21 +152,21 @@ public class UILevePanel : MonoBehaviour
 	{
 		if (DLeve.TryGunName == string.Empty || DLeve.TryGunName == "null" || DLeve.TryGunName == null)
 			return;
-		bool rightOpne = false;
+		bool canOpen = false;
 
 		if (DLeve.ActiveTryGunType == "Live") {
 			if (DLeve.LiveZombieNmb >= DLeve.ActiveTryGunNumber) {
-				rightOpne = true;
+				canOpen = true;
 			}
 		} else if (DLeve.ActiveTryGunType == "Attack") {
 			if (DLeve.OnAttackNumb >= DLeve.ActiveTryGunNumber) {
-				rightOpne = true;
+				canOpen = true;
 			}
 		} else {
 			return;
 		}
 
-		if (!rightOpne)
+		if (!canOpen)
 			return;
 
 		// Marked as handled before the ownership check, so a weapon the player already owns is
@@ -244,20 +244,20 @@ public class UILevePanel : MonoBehaviour
 		Pan.transform.localPosition = new Vector3 (0, 0f, 0f);
 		Pan.transform.localScale = new Vector3 (1, 1, 1);
 		Pan.transform.Find ("Content/Sprite").GetComponent<UISprite> ().spriteName = gradeName;
-		//Get the Gole Number
-		int goleNum = Mathf.FloorToInt (DLeve.LeveZombieTotall * result);
+		//Get the Gold Number
+		int goldNum = Mathf.FloorToInt (DLeve.LeveZombieTotall * result);
 
 
 		Pan.transform.Find ("Achievement/DiamondItem/Label").GetComponent<UILabel> ().text = diamond.ToString ();
-		Pan.transform.Find ("Achievement/GoldItem/Label").GetComponent<UILabel> ().text = goleNum.ToString ();
+		Pan.transform.Find ("Achievement/GoldItem/Label").GetComponent<UILabel> ().text = goldNum.ToString ();
 
 
 
 		// Both buttons carry the same rewards; whichever is clicked pays them.
-		Pan.transform.Find ("ContinueButton").GetComponent<VictoryButton> ().AddGold = goleNum;
+		Pan.transform.Find ("ContinueButton").GetComponent<VictoryButton> ().AddGold = goldNum;
 		Pan.transform.Find ("ContinueButton").GetComponent<VictoryButton> ().AddDiamond = diamond;
 
-		Pan.transform.Find ("Replay").GetComponent<VictoryButton> ().AddGold = goleNum;
+		Pan.transform.Find ("Replay").GetComponent<VictoryButton> ().AddGold = goldNum;
 		Pan.transform.Find ("Replay").GetComponent<VictoryButton> ().AddDiamond = diamond;
 
 		CancelInvoke ("OpenDialogue");

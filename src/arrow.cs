@@ -11,19 +11,19 @@ public class arrow : MonoBehaviour
 		public bool Prev;
 
 		private bool Changing = false;
-		private int LoadGunIindex = 0;
+		private int LoadGunIndex = 0;
 
 		// Use this for initialization
 		void Start ()
 		{
 				// Next starts at the gun after the active one, Prev at the gun before it.
 				if (leveCamera.ActiveGunIndex >= leveCamera.LoadGunCount - 1) {
-						LoadGunIindex = 0;
+						LoadGunIndex = 0;
 			} else {
-						LoadGunIindex = leveCamera.ActiveGunIndex + 1;
+						LoadGunIndex = leveCamera.ActiveGunIndex + 1;
 				}
 				if (Prev) {
-						LoadGunIindex = leveCamera.ActiveGunIndex > 0 ? leveCamera.ActiveGunIndex - 1 : leveCamera.LoadGunCount - 1;
+						LoadGunIndex = leveCamera.ActiveGunIndex > 0 ? leveCamera.ActiveGunIndex - 1 : leveCamera.LoadGunCount - 1;
 				}
 		}
 	
@@ -58,14 +58,14 @@ public class arrow : MonoBehaviour
 							// reachable.
 							Destroy (leveCamera.ActiveGun.GetComponent<gun> ().GunIcon);
 							Destroy (leveCamera.ActiveGun);
-										leveCamera.ActiveGun = Instantiate (leveCamera.LoadGuns [LoadGunIindex], pos, qua) as GameObject;
+										leveCamera.ActiveGun = Instantiate (leveCamera.LoadGuns [LoadGunIndex], pos, qua) as GameObject;
 										 
 							leveCamera.ActiveGun.transform.parent = trans;
 							
 							DGun.SetActiveGunName (leveCamera.ActiveGun.name);
-							LoadGunIindex++;
-							if (LoadGunIindex >= leveCamera.LoadGunCount) {
-											LoadGunIindex = 0;
+							LoadGunIndex++;
+							if (LoadGunIndex >= leveCamera.LoadGunCount) {
+											LoadGunIndex = 0;
 							}
 						}
 
@@ -88,12 +88,12 @@ public class arrow : MonoBehaviour
 							Transform trans = leveCamera.ActiveGun.transform.parent;
 							Destroy (leveCamera.ActiveGun.GetComponent<gun> ().GunIcon);
 							Destroy (leveCamera.ActiveGun);
-							leveCamera.ActiveGun = Instantiate (leveCamera.LoadGuns [LoadGunIindex], pos, qua) as GameObject;
+							leveCamera.ActiveGun = Instantiate (leveCamera.LoadGuns [LoadGunIndex], pos, qua) as GameObject;
 							leveCamera.ActiveGun.transform.parent = trans;				
 							DGun.SetActiveGunName (leveCamera.ActiveGun.name);
-							LoadGunIindex--;
-							if (LoadGunIindex < 0) {
-									LoadGunIindex = leveCamera.LoadGunCount-1;
+							LoadGunIndex--;
+							if (LoadGunIndex < 0) {
+									LoadGunIndex = leveCamera.LoadGunCount-1;
 							}
 						}
 					

@@ -292,14 +292,14 @@ public class gun : MonoBehaviour
 			if (CreatedBullet >= Bursts) {
 				IsCreatBullet = false;
 				CancelInvoke("CreatBullet");
-				StartCoroutine(EedOnFiring());
+				StartCoroutine(EndOnFiring());
 					}
 				} else {
 			IsCreatBullet = false;
-			StartCoroutine(EedOnFiring());
+			StartCoroutine(EndOnFiring());
 				}
 	}
-	IEnumerator EedOnFiring()
+	IEnumerator EndOnFiring()
 	{
 		yield return new WaitForSeconds(delayTime);
 		isFireing = false;

@@ -65,8 +65,8 @@ public class zombie : MonoBehaviour
     //临时透明度
     private float TempColorA;
     private Transform ZombieTran;
-    private Transform BoolTopTran;
-    private Transform BoolDownTran;
+    private Transform BloodTopTran;
+    private Transform BloodDownTran;
     private bool IsObstacle;
     private Vector2 FrontPos;
     private Vector2 LeftPos;
@@ -86,14 +86,14 @@ public class zombie : MonoBehaviour
         blood_bar_top.gameObject.SetActive(false);
         blood_bar_down.gameObject.SetActive(false);
 
-        BoolTopTran = blood_bar_top.transform;
-        BoolDownTran = blood_bar_down.transform;
+        BloodTopTran = blood_bar_top.transform;
+        BloodDownTran = blood_bar_down.transform;
 
-        Vector3 DownBarPos = BoolDownTran.position;
+        Vector3 DownBarPos = BloodDownTran.position;
         // Keeps the background bar one unit further along z than the zombie. Hurt places the top
         // bar at the zombie's own z.
         DownBarPos.z = ZombieTran.position.z + 1.0f;
-        BoolDownTran.position = DownBarPos;
+        BloodDownTran.position = DownBarPos;
 
         //获取最大血量
         MaxHp = HP;
@@ -433,7 +433,7 @@ public class zombie : MonoBehaviour
         {
             if (OnLightHurt) return;
             OnLightHurt = true;
-            StartCoroutine(EedOnLightHurt(ATKDelay));
+            StartCoroutine(EndOnLightHurt(ATKDelay));
         }
         // The hurt effect is created on the first hit, parented to the zombie, kept hidden and
         // reused.
@@ -480,19 +480,19 @@ public class zombie : MonoBehaviour
 
             ViewBloodBar();
 
-            float MaxBarScaleX = BoolDownTran.localScale.x;
+            float MaxBarScaleX = BloodDownTran.localScale.x;
             // The bar uses HP from before this hit. For example, HP 3 of 4 with a background scale
             // of 1 gives a top scale of 0.75, shifted left by 0.25 × 0.15 = 0.0375.
-            BoolTopTran.localScale = new Vector2((HP / MaxHp) * MaxBarScaleX, 1);
+            BloodTopTran.localScale = new Vector2((HP / MaxHp) * MaxBarScaleX, 1);
             //需要调整血条的位置，
             //血条默认原点在血条的中心位置
 
-            float x = BoolDownTran.position.x;
-            float y = BoolDownTran.position.y;
+            float x = BloodDownTran.position.x;
+            float y = BloodDownTran.position.y;
 
             x = x - (1 - (HP / MaxHp)) * 0.15f;
 
-            BoolTopTran.position = new Vector3(x, y, ZombieTran.position.z);
+            BloodTopTran.position = new Vector3(x, y, ZombieTran.position.z);
         }
 
         // HP may go negative. Death is detected on the next timer tick.
@@ -651,7 +651,7 @@ public class zombie : MonoBehaviour
         RecoverColor();
         isHurt = false;
     }
-    IEnumerator EedOnLightHurt(float ATKDelay)
+    IEnumerator EndOnLightHurt(float ATKDelay)
     {
         yield return new WaitForSeconds(ATKDelay);
         OnLightHurt = false;
