@@ -98,10 +98,9 @@ public class ChangGun : MonoBehaviour {
 		//父窗口
 		Transform Father = leveCamera.ActiveGun.transform.parent;
 		
-		string GunPath = "Prefabs/guns/";
-		GunPath = GunPath + GunName;
+		string GunPath = "Prefabs/guns/" + GunName;
 
-		GunConf gun = DGun.GetGunConf (GunName);
+		GunConf Conf = DGun.GetGunConf (GunName);
 
 		//生成新枪管
 		GameObject GunPrefab = Resources.Load<GameObject> (GunPath);
@@ -113,50 +112,50 @@ public class ChangGun : MonoBehaviour {
 		//删除老枪管
 		Destroy (leveCamera.ActiveGun);
 		//试用属性写在新枪管上，不写进共用的预制体
-		GunPrefab = Instantiate (GunPrefab, Position, Rotation) as GameObject;
-		GunPrefab.GetComponent<gun> ().IsTry = true;
-		GunPrefab.GetComponent<gun> ().minus_coin = gun.ExpendGold;
-		double GunAttr = gun.ShootSpeed + 2 * DSkill.GetSkillVal("ShootSpeed");
-		GunPrefab.GetComponent<gun> ().speed = (float)(GunAttr);
+		GameObject NewGun = Instantiate (GunPrefab, Position, Rotation) as GameObject;
+		NewGun.GetComponent<gun> ().IsTry = true;
+		NewGun.GetComponent<gun> ().minus_coin = Conf.ExpendGold;
+		double GunAttr = Conf.ShootSpeed + 2 * DSkill.GetSkillVal("ShootSpeed");
+		NewGun.GetComponent<gun> ().speed = (float)GunAttr;
 
-		GunAttr = gun.Attack * (1 + DSkill.GetSkillVal("Hurt"));
-		GunPrefab.GetComponent<gun> ().Attack =(float)(GunAttr);
+		GunAttr = Conf.Attack * (1 + DSkill.GetSkillVal("Hurt"));
+		NewGun.GetComponent<gun> ().Attack = (float)GunAttr;
 		
-		GunAttr = gun.Interval*(1-DSkill.GetSkillVal("ShootSpeed")/2);
-		GunPrefab.GetComponent<gun> ().delayTime = (float)(GunAttr);
+		GunAttr = Conf.Interval*(1-DSkill.GetSkillVal("ShootSpeed")/2);
+		NewGun.GetComponent<gun> ().delayTime = (float)GunAttr;
 		
 
-		GunPrefab.GetComponent<gun> ().Bursts = gun.Bursts;
+		NewGun.GetComponent<gun> ().Bursts = Conf.Bursts;
 	
 		float Fortune = 0;
 		float SkillFortune = 0;
-		Fortune = (float)gun.Crit;
+		Fortune = (float)Conf.Crit;
 		
 		if(Fortune > 0 )
 		{
 			SkillFortune = (float)DSkill.GetSkillVal("Crit");
 			Fortune += SkillFortune*100;
 		}
-		GunPrefab.GetComponent<gun> ().Crit = Fortune;
+		NewGun.GetComponent<gun> ().Crit = Fortune;
 
-		Fortune = (float)gun.Penetrate;
+		Fortune = (float)Conf.Penetrate;
 		if(Fortune > 0)
 		{
 			SkillFortune = (float)DSkill.GetSkillVal("Penetrate");
 			Fortune += SkillFortune *100;
 		}
-		GunPrefab.GetComponent<gun> ().Penetrate = Fortune;
+		NewGun.GetComponent<gun> ().Penetrate = Fortune;
 
-		Fortune =(float) gun.Dizziness;
+		Fortune =(float) Conf.Dizziness;
 		if(Fortune > 0)
 		{
 			SkillFortune = (float)DSkill.GetSkillVal("Dizziness");
 			Fortune += SkillFortune *100;
 		}
-		GunPrefab.GetComponent<gun> ().Dizziness = Fortune;
-		GunPrefab.GetComponent<gun> ().BlowRadius = (float)gun.BlowRadius;
+		NewGun.GetComponent<gun> ().Dizziness = Fortune;
+		NewGun.GetComponent<gun> ().BlowRadius = (float)Conf.BlowRadius;
 
-		leveCamera.ActiveGun = GunPrefab;
+		leveCamera.ActiveGun = NewGun;
 		//加载父节点
 		leveCamera.ActiveGun.transform.parent = Father;
 		//设置枪管图片

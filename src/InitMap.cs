@@ -114,10 +114,10 @@ public class InitMap : MonoBehaviour
         bool IsTrue = true;
         int index = 0;
         ZombieObj IObj = new ZombieObj();
-        int crit = Random.Range(0, 100); //出怪触发策略
+        int roll = Random.Range(0, 100); //出怪触发策略
         // About 80% of the time only types holding more than half the largest count are eligible,
         // so common types come out first.
-        if (crit > 20) //后半部分僵尸必出
+        if (roll > 20) //后半部分僵尸必出
         {
             //计算出最多的然后取后半部分几率选取
             int LongNum = 0;
@@ -128,12 +128,12 @@ public class InitMap : MonoBehaviour
                     LongNum = obj.Number;
                 }
             }
-            int Myindex = LongNum/2;
+            int HalfNum = LongNum/2;
             // Ends because the type holding the largest count always qualifies.
             while (IsTrue)
             {
                 index = Random.Range(0, ZombieList.Count);
-                if (ZombieList[index].Number > Myindex)
+                if (ZombieList[index].Number > HalfNum)
                 {
                     IObj = ZombieList[index];
                     if(ZombieList[index].Number <= 1){
@@ -162,19 +162,19 @@ public class InitMap : MonoBehaviour
         IObj.Zombie.GetComponent<zombie>().Reward = false;
         if (IObj.AngryProb > 0 || IObj.DespairProb > 0 || IObj.RewardProb > 0)
         {
-            int crite = Random.Range(0, 100);
+            int variantRoll = Random.Range(0, 100);
             // One roll is shared: Angry wins over Despair, and Reward is checked on its own.
-            if (IObj.AngryProb > 0 && crite < IObj.AngryProb)
+            if (IObj.AngryProb > 0 && variantRoll < IObj.AngryProb)
             {
                 // These flags are set on the shared prefab, so they carry over to every instance
                 // made from it until the next reset.
                 IObj.Zombie.GetComponent<zombie>().Angry = true;
             }
-            else if (IObj.DespairProb > 0 && crite < IObj.DespairProb)
+            else if (IObj.DespairProb > 0 && variantRoll < IObj.DespairProb)
             {
                 IObj.Zombie.GetComponent<zombie>().Despair = true;
             }
-            if (IObj.RewardProb > 0 && crite < IObj.RewardProb)
+            if (IObj.RewardProb > 0 && variantRoll < IObj.RewardProb)
             {
                 IObj.Zombie.GetComponent<zombie>().Reward = true;
             }

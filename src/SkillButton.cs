@@ -106,8 +106,8 @@ public class SkillButton : MonoBehaviour {
 			}
 			//实例化
 			Vector2 pos = Input.mousePosition;
-			Vector2 v1 = Camera.main.ScreenToWorldPoint(pos); //获取当前鼠标世界坐标
-			GameObject alertprefab = Instantiate (EffectAlert,new Vector3 (v1.x, v1.y, -3), Tran.rotation) as GameObject;
+			Vector2 worldPos = Camera.main.ScreenToWorldPoint(pos); //获取当前鼠标世界坐标
+			GameObject alertprefab = Instantiate (EffectAlert,new Vector3 (worldPos.x, worldPos.y, -3), Tran.rotation) as GameObject;
 			
 			if(Fireball)
 			{

@@ -49,12 +49,12 @@ public class UIAddBlood : MonoBehaviour {
 		
 		//生成钻石
 		Vector2 pos = Input.mousePosition;
-		Vector2 v1 = Camera.main.ScreenToWorldPoint(pos); //获取当前鼠标世界坐标
-		Vector2 v2 = v1;
-		v2.x = v1.x + 0.6F;
-		GameObject GuardPrefab = Instantiate (FallDiamond,v2, this.transform.rotation) as GameObject;
+		Vector2 worldPos = Camera.main.ScreenToWorldPoint(pos); //获取当前鼠标世界坐标
+		Vector2 diamondPos = worldPos;
+		diamondPos.x = worldPos.x + 0.6F;
+		GameObject Diamond = Instantiate (FallDiamond,diamondPos, this.transform.rotation) as GameObject;
 
-		Destroy (GuardPrefab, 1);
+		Destroy (Diamond, 1);
 
 
 		

@@ -55,13 +55,13 @@ public class UILevePanel : MonoBehaviour
 	private void SetProgress ()
 	{
 
-		string num = "MapTitle";
+		string titleName = "MapTitle";
 		// Map and Leve are zero-based; the sprite name and label are one-based, so Map 0 gives
 		// sprite "MapTitle1".
-		int added = Dplayer.PlayerLocalLeve.Map + 1;
+		int map = Dplayer.PlayerLocalLeve.Map + 1;
 		int leve = Dplayer.PlayerLocalLeve.Leve + 1;
-		num += added.ToString ();
-		transform.Find ("Progress/TitleSprite").GetComponent<UISprite> ().spriteName = num;
+		titleName += map.ToString ();
+		transform.Find ("Progress/TitleSprite").GetComponent<UISprite> ().spriteName = titleName;
 		transform.Find ("Progress/TitleSprite/Label").GetComponent<UILabel> ().text = leve.ToString ();
 	}
 
@@ -280,7 +280,7 @@ public class UILevePanel : MonoBehaviour
 	void OpenStoryDialogue ()
 	{
 		//===============Story==========================
-		string how = "StoryMap";
+		string storyKey = "StoryMap";
 		string[] Stories = new string[] {
 				"不好，傍晚时分，政府已经被攻陷，大批僵尸四面八方开始涌过来了，我们需要马上进入战斗状态。。。",
 				"恶毒的僵尸总喜欢阴暗的环境，连地铁里面都布满了僵尸，我们需要尽快干掉他们，让地铁交通恢复正常。。。",
@@ -290,10 +290,10 @@ public class UILevePanel : MonoBehaviour
 				"总部，我们找到了僵尸的穴巢，这里有凶猛的僵尸，继续大量高端武器支援",
 				"僵尸的巢穴已经被打的七零八落，这里有最后的终极BOSS，大家小心，发起最后的猛烈攻击吧，胜利在望了。"};
 		
-		int value = PlayerPrefs.GetInt (how, 0);
+		int storyIndex = PlayerPrefs.GetInt (storyKey, 0);
 		if (Dplayer.PlayerLocalLeve.Leve != 0)
 						return;
-		if (Dplayer.PlayerLocalData.PPlayerLeve.Map != value)
+		if (Dplayer.PlayerLocalData.PPlayerLeve.Map != storyIndex)
 						return;
 		
 		
@@ -307,10 +307,10 @@ public class UILevePanel : MonoBehaviour
 		
 
 		// Map index past the seven stories would throw out of range.
-		StoryDialogue.transform.Find ("Texture/Label").GetComponent<UILabel>().text = AddLine(24,Stories[value]);
+		StoryDialogue.transform.Find ("Texture/Label").GetComponent<UILabel>().text = AddLine(24,Stories[storyIndex]);
 		
-		value++;
-		PlayerPrefs.SetInt (how, value);
+		storyIndex++;
+		PlayerPrefs.SetInt (storyKey, storyIndex);
 
 
 	}

@@ -21,10 +21,8 @@ public class ZombiePool : MonoBehaviour
 
 		void Start ()
 		{
-				string sound1 = "Sound/zombie_dead";
-		AudioDead = Resources.Load<AudioClip> (sound1);
-				string sound2 = "Sound/zombie_hit";
-		AudioHurt = Resources.Load<AudioClip> (sound2);
+		AudioDead = Resources.Load<AudioClip> ("Sound/zombie_dead");
+		AudioHurt = Resources.Load<AudioClip> ("Sound/zombie_hit");
 
 				
 

@@ -68,8 +68,8 @@ public class bullet : MonoBehaviour
 	{
 		if (col.tag == "zombie") {
 			if (Crit < 100 && Crit >= 1) {
-				int left = Random.Range (0, 100);
-				if (left < Crit) {
+				int roll = Random.Range (0, 100);
+				if (roll < Crit) {
 					OnCrit ();
 						}
 			} else if (Crit >= 100) {
@@ -94,8 +94,8 @@ public class bullet : MonoBehaviour
 				Destroy (gameObject, 0.5f);
 			} else {
 				if (Dizziness < 100 && Dizziness >= 1) {
-					int left = Random.Range (0, 100);
-					if (left < Dizziness) {
+					int roll = Random.Range (0, 100);
+					if (roll < Dizziness) {
 						col.gameObject.GetComponent<zombie> ().OnDizzy ();
 					}
 				} else if (Dizziness >= 100) {
@@ -103,11 +103,11 @@ public class bullet : MonoBehaviour
 				}
 				if (!IsBarrel && !IsPenetrate) {
 					if (Penetrate < 100 && Penetrate >= 1) {
-						int left = Random.Range (0, 100);
+						int roll = Random.Range (0, 100);
 						// For example, with Penetrate 30, rolls 31 to 99 destroy the bullet and
 						// rolls 0 to 30 let it pass through. After one pass the bullet never rolls
 						// again and keeps going.
-						if (left > Penetrate) {
+						if (roll > Penetrate) {
 							Destroy (gameObject);
 						} else {
 							IsPenetrate = true;

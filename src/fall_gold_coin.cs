@@ -16,36 +16,36 @@ public class fall_gold_coin : MonoBehaviour
 	{
 		char[] carr = str.ToCharArray ();
 		Tran = transform;
-		float key = 0F;
+		float position = 0F;
 		foreach (char cc in carr) {
 			// Each glyph is shifted by (slot value minus position) times 0.2. Digits use their
 			// numeric value, '$' uses 10, '+' uses -1 and '-' uses -2. For example, in "+2$", '+'
 			// moves by -1 minus 0, '2' by 2 minus 1, and '$' by 10 minus 2.
-			float s = cc;
+			float slot = cc;
 			string objName = "golden_";
 			if (cc == '$') {
 				objName += "doller";
-				s = 10;
+				slot = 10;
 			} else if (cc == '+') {
 				objName += "plus";
-				s = -1;
+				slot = -1;
 			} else if (cc == '-') {
 				objName += "minus";
-				s = -2;
+				slot = -2;
 			} else if (cc == '/') {
 				objName += "sprit";
 			} else {
 				objName += cc;
-				s -= 48;
+				slot -= 48;
 			}
-			s -= key;
+			slot -= position;
 			float oldx = Tran.Find(objName).position.x;
 			float oldy = Tran.Find(objName).position.y;
 			
-			oldx -= s * 0.2F;
+			oldx -= slot * 0.2F;
 			Tran.Find(objName).position = new Vector2(oldx, oldy);
 			Tran.Find(objName).GetComponent<SpriteRenderer>().enabled = true;
-			key += 1F;
+			position += 1F;
 		}
 	}
 

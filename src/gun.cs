@@ -217,9 +217,9 @@ public class gun : MonoBehaviour
 			if (Bursts > 1f) {
 				// The burst interval scales inversely with speed. For example, at speed 8 it is
 				// 0.1 seconds and at speed 16 it is 0.05 seconds.
-				float key = 8f / speed;
-				key *= 0.1f;
-				InvokeRepeating("CreatBullet", 0.001f, key);
+				float interval = 8f / speed;
+				interval *= 0.1f;
+				InvokeRepeating("CreatBullet", 0.001f, interval);
 					} else {
 				CreatBullet();
 					}

@@ -20,7 +20,7 @@ public class leveCamera : MonoBehaviour
 	private static int ShakeCount = 2;
 	private static bool IsVibration = false;
 	private static AudioClip[] AudioArray;
-	private player p;
+	private player Player;
 	private float SkillParam;
 	private float GunParam;
 	private Vector3 ActiveGunPos = new Vector3(-0.16f, -1.3f, 37f);
@@ -39,17 +39,15 @@ public class leveCamera : MonoBehaviour
 		// The array has one extra slot for the first gun that AddLoadedGun appends; it grows for
 		// more.
 		LoadGuns = new GameObject[GunNames.Length + 1];
-		string CurrGunName = string.Empty;
 		for (int i =0; i < GunNames.Length; i ++) {
-			CurrGunName = GunNames[i];
-			InitLoadedGun(i, CurrGunName);
+			InitLoadedGun(i, GunNames[i]);
 				}
 		
 		// ActiveGun is static, so it survives a scene reload and is not created again while it
 		// still refers to an object.
 		if (ActiveGun == null) {
-			p = GameObject.FindGameObjectWithTag ("Player").GetComponent<player> ();
-			Transform hero = p.transform.Find ("hero").transform;
+			Player = GameObject.FindGameObjectWithTag ("Player").GetComponent<player> ();
+			Transform hero = Player.transform.Find ("hero").transform;
 			ActiveGun = Instantiate (LoadGuns [ActiveGunIndex], ActiveGunPos, transform.rotation) as GameObject;
 			ActiveGun.transform.parent = hero;
 		}
@@ -91,10 +89,9 @@ public class leveCamera : MonoBehaviour
 
 	public void AddLoadedGun(string GunName)
 	{
-		int mysize = LoadGunCount;
-		if (mysize >= LoadGuns.Length)
-			System.Array.Resize (ref LoadGuns, mysize + 1);
-		InitLoadedGun (mysize, GunName);
+		if (LoadGunCount >= LoadGuns.Length)
+			System.Array.Resize (ref LoadGuns, LoadGunCount + 1);
+		InitLoadedGun (LoadGunCount, GunName);
 		LoadGunCount ++;
 	}
 

@@ -266,8 +266,7 @@ public class zombie : MonoBehaviour
         }
         else
         {
-            GameObject a = Pool.FatZombieDead;
-            Instantiate(a, new Vector3(ZombieTran.position.x, ZombieTran.position.y, 90), ZombieTran.rotation);
+            Instantiate(Pool.FatZombieDead, new Vector3(ZombieTran.position.x, ZombieTran.position.y, 90), ZombieTran.rotation);
         }
 
         if (IsShake)
