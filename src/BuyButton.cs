@@ -83,8 +83,7 @@ public class BuyButton : MonoBehaviour
         // left in place.
         if (names.Length > 4)
         {
-            string DeleName = names[1];
-            DGun.DeletLoadedGun(DeleName);
+            DGun.DeletLoadedGun(names[1]);
         }
         DGun.AddLoadedGun(GunName);
             GameObject.Find("LeveCamera").GetComponent<leveCamera>().AddLoadedGun(GunName);

@@ -87,7 +87,7 @@ public class BuyGunContent : MonoBehaviour
         }
         // Not affordable: show the fee in red (NGUI colour tags) and the amount given on top of
         // the price.
-        transform.Find("FeeAlert/Label").GetComponent<UILabel>().text = "[FF0000]" + FeeRMB.ToString() + "[-]";
+        transform.Find("FeeAlert/Label").GetComponent<UILabel>().text = "[FF0000]" + FeeRMB + "[-]";
         transform.Find("Price/" + GoodType + "/Label").GetComponent<UILabel>().text = GiveNumber.ToString();
         transform.Find("Price/" + GoodType).gameObject.SetActive(true);
     }

@@ -106,8 +106,7 @@ public class DailyContent : MonoBehaviour {
 
 		PreviousDay.DayCount ++ ;
 
-		string Current =DateTime.Now.ToString("yyyyMMdd");
-		PreviousDay.LastDate =Current ;
+		PreviousDay.LastDate =DateTime.Now.ToString("yyyyMMdd");
 		SavaDailyArchive();
 
 	}
@@ -122,10 +121,8 @@ public class DailyContent : MonoBehaviour {
 	}
 	private void InitDailyArchive(int DayCount){
 
-		string  Day =DateTime.Now.ToString("yyyyMMdd");
-
 		PreviousDay =new LastDay();
-		PreviousDay.LastDate =Day;
+		PreviousDay.LastDate =DateTime.Now.ToString("yyyyMMdd");
 		PreviousDay.DayCount =DayCount;
 	}
 

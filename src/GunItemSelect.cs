@@ -46,7 +46,7 @@ public class GunItemSelect : MonoBehaviour {
 	 
 		SetGunOptionBar("SpeedOption",(float)Conf.ShootSpeed);
 		SetGunOptionBar("HurtOption",(float)Conf.Attack);
-		SetGunOptionBar("PriceOption",(float)Conf.ExpendGold);
+		SetGunOptionBar("PriceOption",Conf.ExpendGold);
 	}
 	/// <summary>
 	/// Fill equals value divided by a scale, clamped to 0..1. The scale is 10 for speed, 100 for

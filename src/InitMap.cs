@@ -76,8 +76,7 @@ public class InitMap : MonoBehaviour
 
         // Polls every 0.5 s for the moment the next wave may start.
         InvokeRepeating("InitExport", 0, 0.5f);
-        string Path = "Prefabs/Warning";
-        Warning = Resources.Load<GameObject>(Path);
+        Warning = Resources.Load<GameObject>("Prefabs/Warning");
         AlertCount = Resources.Load<GameObject>("Prefabs/stRound");
     }
 
@@ -92,9 +91,8 @@ public class InitMap : MonoBehaviour
     /// </summary>
     private void GetZombieTotall()//出怪总数 
     {
-        int i = 0;
         //动态产生每一波的总数
-        for (i = 0; i < CountTotall; i++)
+        for (int i = 0; i < CountTotall; i++)
         {
             int from = DLeve.DataLeve.Leve[i].TotalNum[0].From;
             int to = DLeve.DataLeve.Leve[i].TotalNum[0].To;

@@ -55,8 +55,7 @@ public class LeveMall : MonoBehaviour {
 		int Money = int.Parse(TempString [1]);
 		if (Money > 0) {
 
-			string TempTim = System.DateTime.Now.ToString ("yyyyMMdd");
-			PlayerPrefs.SetString (FirstHandselKey, TempTim);
+			PlayerPrefs.SetString (FirstHandselKey, System.DateTime.Now.ToString ("yyyyMMdd"));
 		}
 		//复活
 		if (TempString [0] == "Revival") {
@@ -152,8 +151,7 @@ public class LeveMall : MonoBehaviour {
 		DGun.InitLoadedGun ();
 		string[] LoadedGuns = DGun.GetLoadedGunNames ();
 		if (LoadedGuns.Length > 4) {
-			string  TempGunName = LoadedGuns[1];
-			DGun.DeletLoadedGun(TempGunName);
+			DGun.DeletLoadedGun(LoadedGuns[1]);
 		}
 		DGun.AddLoadedGun (GunName);
 		

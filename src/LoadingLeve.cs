@@ -110,8 +110,7 @@ public class LoadingLeve : MonoBehaviour {
 			// Random.Range with ints excludes the upper bound. An empty tip list throws.
 			int  Index =Random.Range(0,TipsData.LoadTip.Length);
 		
-		    Tip Mytip  = TipsData.LoadTip[Index];
-			return Mytip  ;
+			return TipsData.LoadTip[Index];
 		
 		
 	}

@@ -9,8 +9,7 @@ public class Obstacle : MonoBehaviour
     private AudioClip AudioObstacle;
 	// Use this for initialization
 	void Start () {
-        string path = "Sound/obstacle_hit";
-         AudioObstacle = Resources.Load<AudioClip>(path);
+        AudioObstacle = Resources.Load<AudioClip>("Sound/obstacle_hit");
 	}
 	
 	// Update is called once per frame

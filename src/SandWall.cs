@@ -24,8 +24,7 @@ public class SandWall : MonoBehaviour {
 		DodgeSprite = this.transform.Find("Dodge").GetComponent<SpriteRenderer> ();
 		DodgeSprite.enabled = false;
 
-		string AudioHurtPath = "Sound/wall_hit";
-		this.AudioHurt = Resources.Load<AudioClip> (AudioHurtPath);
+		this.AudioHurt = Resources.Load<AudioClip> ("Sound/wall_hit");
 
 
 	}

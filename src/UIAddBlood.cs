@@ -70,15 +70,12 @@ public class UIAddBlood : MonoBehaviour {
 	//开启对话框
 	private void OpenDialogue()
 	{
-		string DialoguePath = AlertDiamondDialogueDPath;
-		string Name = "AlertDiamondDialogue";
-		
-		GameObject DialoguePrefab = Resources.Load<GameObject>(DialoguePath);
+		GameObject DialoguePrefab = Resources.Load<GameObject>(AlertDiamondDialogueDPath);
 		
 		GameObject Dialogue = Instantiate(DialoguePrefab) as GameObject;
 		GameObject HpPan = GameObject.Find("Anchor/Panel/Dialogue");
 		Dialogue.transform.parent = HpPan.transform;
-		Dialogue.name = Name;
+		Dialogue.name = "AlertDiamondDialogue";
 		Dialogue.transform.localScale = new Vector3(1,1,1);
 		Dialogue.GetComponent<AlertDialogue> ().Price = 45;
 		Dialogue.GetComponent<AlertDialogue> ().GoodType = "Diamond";

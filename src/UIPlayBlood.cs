@@ -102,8 +102,7 @@ public class UIPlayBlood : MonoBehaviour
 			Pan.transform.localPosition = new Vector3 (0, 0, 0);
 			Pan.transform.localScale = new Vector3 (1, 1, 1);
 			Pan.name = "FailureDialogue";
-			int num = DLeve.CreatedNumb - DLeve.LiveZombieNmb;
-			Pan.transform.Find("Defeat/Achievement/KillEnemy/Label").GetComponent<UILabel>().text = num.ToString();
+			Pan.transform.Find("Defeat/Achievement/KillEnemy/Label").GetComponent<UILabel>().text = (DLeve.CreatedNumb - DLeve.LiveZombieNmb).ToString();
 			Dplayer.UpdataPlayerData();
 			DJob.SavaJobArchive();
 

@@ -37,7 +37,6 @@ public class guard_gold : MonoBehaviour
 		// Atan2 takes (dx, dy) here, so the angle is measured from the vertical axis.
 		float angle = Mathf.Atan2(destination.x - self.x, destination.y - self.y) * Mathf.Rad2Deg;
 		float radian = Mathf.Deg2Rad * angle;
-		Quaternion dirRotation = Quaternion.Euler (0, 0, angle);
 		
 		float force_x = Mathf.Sin (radian) * power * -1f;
 		// The vertical speed is always downward, whatever the direction, which means the removal

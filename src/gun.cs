@@ -70,8 +70,7 @@ public class gun : MonoBehaviour
 			AudioGun = Resources.Load<AudioClip>(path);
 				}
 		if (Crit > 0) {
-			string CritPath = "Prefabs/Crit";
-			CritObj = Resources.Load<GameObject>(CritPath);
+			CritObj = Resources.Load<GameObject>("Prefabs/Crit");
 		}
 	}
 	
@@ -177,7 +176,7 @@ public class gun : MonoBehaviour
 				// while 2 coins are charged.
 				fall_coin.GetComponent<fall_gold_coin>().str = "-" + minus_coin + "$";
 				fall_coin.GetComponent<fall_gold_coin>().rigid = true;
-				Instantiate(fall_coin, new Vector3(2F, -1.3F, 0F-90), new Quaternion());
+				Instantiate(fall_coin, new Vector3(2F, -1.3F, -90F), new Quaternion());
 					}
 			StartCoroutine(OnLightExpense());
 				}
@@ -211,7 +210,7 @@ public class gun : MonoBehaviour
 				}
 				fall_coin.GetComponent<fall_gold_coin>().str = "-" + minus_coin + "$";
 				fall_coin.GetComponent<fall_gold_coin>().rigid = true;
-				Instantiate(fall_coin, new Vector3(2F, -1.3F, 0f - 90), new Quaternion());
+				Instantiate(fall_coin, new Vector3(2F, -1.3F, -90F), new Quaternion());
 					}
 			CreatedBullet = 0;
 			if (Bursts > 1f) {
