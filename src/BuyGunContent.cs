@@ -13,7 +13,7 @@ public class BuyGunContent : MonoBehaviour
     private int GiveNumber;
     private string FeeRMB = "0";
     private string Fee;
-    private bool IsNough;
+    private bool IsEnough;
     // Use this for initialization
     void Awake()
     {
@@ -36,11 +36,11 @@ public class BuyGunContent : MonoBehaviour
         // whether the player can afford it.
         if (Dplayer.PlayerLocalData.GoldCoin > Price && GoodType == "Gold")
         {
-            IsNough = true;
+            IsEnough = true;
         }
         if (Dplayer.PlayerLocalData.Diamond > Price && GoodType == "Diamond")
         {
-            IsNough = true;
+            IsEnough = true;
         }
         // Also sets FeeRMB and GiveNumber as side effects, which the top-up view below relies on.
         Fee = GetFee(Price, GoodType);
@@ -77,7 +77,7 @@ public class BuyGunContent : MonoBehaviour
         }
 
         // Affordable: hide the fee alert and show the plain price.
-        if (IsNough)
+        if (IsEnough)
         {
             transform.Find("FeeAlert").gameObject.SetActive(false);
             transform.Find("Price/" + GoodType + "/Label").GetComponent<UILabel>().text = Price.ToString();

@@ -35,7 +35,7 @@ public class DailyContent : MonoBehaviour {
 	}
 
 	private void LoadItem(){
-		GameObject Object =Resources.Load<GameObject>(ItemObjectPath);
+		GameObject Prefab =Resources.Load<GameObject>(ItemObjectPath);
 		int Gold =300 ;
 		// Rows run from day 1 to DayCount+3, but only DayCount and the three following days are
 		// shown. Gold still accumulates over the skipped days.
@@ -57,16 +57,16 @@ public class DailyContent : MonoBehaviour {
 			if(i<PreviousDay.DayCount)
 				continue;
 		
-			GameObject PreInstane =Instantiate(Object) as GameObject ;
-			PreInstane.transform.parent =ItemPanel ;
-			PreInstane.transform.localScale =new Vector3(1,1,1);
-			PreInstane.transform.Find("DayLabel").GetComponent<UILabel>().text =i.ToString();
-			PreInstane.transform.Find("GoldLabel").GetComponent<UILabel>().text=TempValue.ToString();
+			GameObject Instance =Instantiate(Prefab) as GameObject ;
+			Instance.transform.parent =ItemPanel ;
+			Instance.transform.localScale =new Vector3(1,1,1);
+			Instance.transform.Find("DayLabel").GetComponent<UILabel>().text =i.ToString();
+			Instance.transform.Find("GoldLabel").GetComponent<UILabel>().text=TempValue.ToString();
 
 
 			// Future days get the closed box sprite. The current day keeps the prefab's sprite.
 			if(i >PreviousDay.DayCount){
-				PreInstane.transform.Find("Box").GetComponent<UISprite>().spriteName ="DailyBox";
+				Instance.transform.Find("Box").GetComponent<UISprite>().spriteName ="DailyBox";
 			}
 			if(PreviousDay.DayCount ==i){
 				// The current day's value is what GetDaily credits on click.

@@ -36,11 +36,11 @@ public class DailyJobShow : MonoBehaviour {
 		{
 			return ;
 		}
-		GameObject Object =Resources.Load<GameObject>(DialoguePath);
+		GameObject Prefab =Resources.Load<GameObject>(DialoguePath);
 		
-		GameObject PreInstane =Instantiate(Object) as GameObject ;
-		PreInstane.transform.parent =Father;
-		PreInstane.transform.localScale =new Vector3(1,1,1);
+		GameObject Instance =Instantiate(Prefab) as GameObject ;
+		Instance.transform.parent =Father;
+		Instance.transform.localScale =new Vector3(1,1,1);
 		
 	}
 }

@@ -39,16 +39,16 @@ public class DialoguShow : MonoBehaviour {
 			 	return ;
 		    }
 		
-			GameObject Object =Resources.Load<GameObject>(DialoguePath);
+			GameObject Prefab =Resources.Load<GameObject>(DialoguePath);
 			
-			GameObject PreInstane =Instantiate(Object) as GameObject ;
+			GameObject Instance =Instantiate(Prefab) as GameObject ;
 			// The LoadingLeve prefab has no CommLoading to receive the name; it loads its own
 			// fixed scene.
 			if(!LoadingLeve)
-				PreInstane.GetComponent<CommLoading>().SceneName=Name;
+				Instance.GetComponent<CommLoading>().SceneName=Name;
 			
-			PreInstane.transform.parent =Father;
-			PreInstane.transform.localScale =new Vector3(1,1,1);
+			Instance.transform.parent =Father;
+			Instance.transform.localScale =new Vector3(1,1,1);
 		
 	}
 }

@@ -112,16 +112,16 @@ public class GunItemButton : MonoBehaviour {
 
 	private void OpenBuyDialogue(){
 		
-		GameObject Object =Resources.Load<GameObject>(BuyDialoguePath);
+		GameObject Prefab =Resources.Load<GameObject>(BuyDialoguePath);
 		
-		GameObject PreInstane =Instantiate(Object) as GameObject ;
-		PreInstane.name ="BuyGunDialogue";
+		GameObject Instance =Instantiate(Prefab) as GameObject ;
+		Instance.name ="BuyGunDialogue";
 		GameObject Father =GameObject.Find("windows/Content1");
-		PreInstane.transform.parent =Father.transform;
-		PreInstane.transform.localPosition  =new Vector3(0,0,0);
-		PreInstane.transform.localScale =new Vector3(1,1,1);
+		Instance.transform.parent =Father.transform;
+		Instance.transform.localPosition  =new Vector3(0,0,0);
+		Instance.transform.localScale =new Vector3(1,1,1);
 
-		PreInstane.transform.Find("Content").GetComponent<BuyGunContent>().GunName=Name;
+		Instance.transform.Find("Content").GetComponent<BuyGunContent>().GunName=Name;
 		
 	}
 
@@ -135,12 +135,12 @@ public class GunItemButton : MonoBehaviour {
 		{
 			return ;
 		}
-		GameObject Object =Resources.Load<GameObject>(DialoguePath);
+		GameObject Prefab =Resources.Load<GameObject>(DialoguePath);
 		
-		GameObject PreInstane =Instantiate(Object) as GameObject ;
-		PreInstane.transform.parent =GrandGrandFather;
-		PreInstane.name ="OnOrding";
-		PreInstane.transform.localScale =new Vector3(1,1,1);
+		GameObject Instance =Instantiate(Prefab) as GameObject ;
+		Instance.transform.parent =GrandGrandFather;
+		Instance.name ="OnOrding";
+		Instance.transform.localScale =new Vector3(1,1,1);
 		
 	}
 }

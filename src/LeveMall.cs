@@ -70,10 +70,10 @@ public class LeveMall : MonoBehaviour {
 			else
 			{
 				DLeve.PlayHp = DLeve.PlayInitHp;
-				GameObject FaileDialogue = GameObject.Find("Anchor/Panel/Dialogue/FailureDialogue");
-				if(FaileDialogue != null)
+				GameObject FailureDialogue = GameObject.Find("Anchor/Panel/Dialogue/FailureDialogue");
+				if(FailureDialogue != null)
 				{
-					Destroy(FaileDialogue);
+					Destroy(FailureDialogue);
 				}
 				Time.timeScale = 1;
 			}

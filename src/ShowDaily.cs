@@ -27,15 +27,15 @@ public class ShowDaily : MonoBehaviour {
 	}
 	private void Open(){
 		
-		GameObject Object =Resources.Load<GameObject>(DialoguePath);
+		GameObject Prefab =Resources.Load<GameObject>(DialoguePath);
 		
-		GameObject PreInstane =Instantiate(Object) as GameObject ;
-		PreInstane.transform.parent =this.transform;
-		PreInstane.transform.localScale =new Vector3(1,1,1);
+		GameObject Instance =Instantiate(Prefab) as GameObject ;
+		Instance.transform.parent =this.transform;
+		Instance.transform.localScale =new Vector3(1,1,1);
 
 		// The archive and key are injected before the DailyContent's Awake reads them.
-		PreInstane.transform.Find("DailyContent").GetComponentInChildren<DailyContent>().PreviousDay =this.PreviousDay;
-		PreInstane.transform.Find("DailyContent").GetComponentInChildren<DailyContent>().DailyKey =this.DailyKey;
+		Instance.transform.Find("DailyContent").GetComponentInChildren<DailyContent>().PreviousDay =this.PreviousDay;
+		Instance.transform.Find("DailyContent").GetComponentInChildren<DailyContent>().DailyKey =this.DailyKey;
 	}
 	private void LoadDailyArchive(){
 		string  DailyValue =PlayerPrefs.GetString(DailyKey,string.Empty);
