@@ -4,7 +4,7 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs of choosing what to play: J8–J11.</summary>
+/// <summary>Jobs of choosing what to play.</summary>
 public class ChoosingTests : SceneTest
 {
     static void Reached(int difficulty, int map, int leve)
@@ -14,7 +14,7 @@ public class ChoosingTests : SceneTest
     }
 
     [Fact]
-    public void J8_AReachedDifficultyOpensTheLoadingOfItsSceneAndAHigherOneIsGrey()
+    public void AReachedDifficultyOpensTheLoadingOfItsSceneAndAHigherOneIsGrey()
     {
         Reached(1, 0, 0);
         var root = Root("UI Root");
@@ -71,7 +71,7 @@ public class ChoosingTests : SceneTest
     }
 
     [Fact]
-    public void J9_TheMapListMovesToTheReachedMapAndLocksTheMapsPastIt()
+    public void TheMapListMovesToTheReachedMapAndLocksTheMapsPastIt()
     {
         Reached(0, 1, 3);
         GameObject root = MapScreen();
@@ -104,7 +104,7 @@ public class ChoosingTests : SceneTest
     }
 
     [Fact]
-    public void J9_ADragPlaysTheDragSoundOnRelease()
+    public void ADragPlaysTheDragSoundOnRelease()
     {
         GameObject frame = MapScreen().transform.Find("Maps/Map0/Frame").gameObject;
         frame.SendMessage("OnPress", true);
@@ -145,7 +145,7 @@ public class ChoosingTests : SceneTest
     static Transform Leve(GameObject root, int i) { return root.transform.Find("Panel/Content/Leve" + i); }
 
     [Fact]
-    public void J10_LevelsShowLockedCurrentAndGradedAndASecondTapOpensTheLoading()
+    public void LevelsShowLockedCurrentAndGradedAndASecondTapOpensTheLoading()
     {
         Reached(0, 2, 2);
         Dplayer.PlayerLocalLeve.Map = 2;
@@ -178,7 +178,7 @@ public class ChoosingTests : SceneTest
     }
 
     [Fact]
-    public void J10_ContinueStartsTheCurrentLevelAndAnEarlierMapIsAllOpen()
+    public void ContinueStartsTheCurrentLevelAndAnEarlierMapIsAllOpen()
     {
         Reached(0, 3, 4);
         Dplayer.PlayerLocalLeve.Map = 1;
@@ -193,7 +193,7 @@ public class ChoosingTests : SceneTest
     }
 
     [Fact]
-    public void J10_ContinueWithoutATapStartsTheHighlightedLevel()
+    public void ContinueWithoutATapStartsTheHighlightedLevel()
     {
         Reached(1, 3, 2);
         Dplayer.PlayerLocalLeve.Map = 3;
@@ -207,7 +207,7 @@ public class ChoosingTests : SceneTest
     }
 
     [Fact]
-    public void J11_LoadingShowsATipFillsTheBarAndATapThenLoadsTheLevel()
+    public void LoadingShowsATipFillsTheBarAndATapThenLoadsTheLevel()
     {
         bool built = false;
         Host.Scenes["leve"] = () => built = true;

@@ -2,13 +2,13 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs of the level: J23–J28.</summary>
+/// <summary>Jobs of the level: skills, add blood, the trial gun, pause, story and guides, the mall.</summary>
 public class LevelMoreTests : LeveTest
 {
     static Transform SkillUi(string skill) { return GameObject.Find("Foot/Left/Skill/" + skill).transform; }
 
     [Fact]
-    public void J23_AfterItsCooldownTheFireballButtonDropsBombsThatHurtZombies()
+    public void AfterItsCooldownTheFireballButtonDropsBombsThatHurtZombies()
     {
         LoadLeve(0, waves: false);
         Transform fireball = SkillUi("Fireball");
@@ -48,7 +48,7 @@ public class LevelMoreTests : LeveTest
     }
 
     [Fact]
-    public void J23_AwakeGuardsFireTheNukeAndTheFreezeAndALockedGuardShowsTheLock()
+    public void AwakeGuardsFireTheNukeAndTheFreezeAndALockedGuardShowsTheLock()
     {
         PlayerPrefs.SetString("SkillLeve000", "{\"Nuke\":1,\"Freeze\":1}");
         LoadLeve(0, waves: false);
@@ -81,7 +81,7 @@ public class LevelMoreTests : LeveTest
     }
 
     [Fact]
-    public void J23_ALockedSkillOffersItsUnlockAndAPaidAnswerUnlocksIt()
+    public void ALockedSkillOffersItsUnlockAndAPaidAnswerUnlocksIt()
     {
         LoadLeve(0, waves: false);
         Transform freeze = SkillUi("Freeze");
@@ -115,7 +115,7 @@ public class LevelMoreTests : LeveTest
     }
 
     [Fact]
-    public void J24_AddBloodHealsForTwoDiamondsButNotPastFullOrAtZero()
+    public void AddBloodHealsForTwoDiamondsButNotPastFullOrAtZero()
     {
         Dplayer.PlayerLocalData.Diamond = 5;
         Dplayer.UpdataPlayerData();
@@ -139,7 +139,7 @@ public class LevelMoreTests : LeveTest
     }
 
     [Fact]
-    public void J24_WithTooFewDiamondsDiamondsAreOfferedAndAPaidAnswerClosesTheOffer()
+    public void WithTooFewDiamondsDiamondsAreOfferedAndAPaidAnswerClosesTheOffer()
     {
         LoadLeve(0, waves: false);
         UIAddBlood add = AddBlood();
@@ -180,7 +180,7 @@ public class LevelMoreTests : LeveTest
     }
 
     [Fact]
-    public void J25_AWavesTrialGunDropsInFiresFreeAndIsOfferedAfterItsCount()
+    public void AWavesTrialGunDropsInFiresFreeAndIsOfferedAfterItsCount()
     {
         LoadLeve(1);
         GameObject dialogue = TrialGun();
@@ -210,7 +210,7 @@ public class LevelMoreTests : LeveTest
     }
 
     [Fact]
-    public void J25_AnAffordableTrialGunIsBoughtLoadedAndKeptButAnOwnedOneIsNotOffered()
+    public void AnAffordableTrialGunIsBoughtLoadedAndKeptButAnOwnedOneIsNotOffered()
     {
         Dplayer.PlayerLocalData.GoldCoin = 5000;
         Dplayer.UpdataPlayerData();
@@ -249,7 +249,7 @@ public class LevelMoreTests : LeveTest
     }
 
     [Fact]
-    public void J26_PauseStopsTimeWithATipAndResumeOrQuitEndsIt()
+    public void PauseStopsTimeWithATipAndResumeOrQuitEndsIt()
     {
         LoadLeve(0, waves: false);
         GameObject pause = InFoot<UIPause>("Pause", p => p.DialoguePanel = Load("PauseDialogue"));
@@ -276,7 +276,7 @@ public class LevelMoreTests : LeveTest
     }
 
     [Fact]
-    public void J26_ThePauseObjectTogglesTimeOnMouseUp()
+    public void ThePauseObjectTogglesTimeOnMouseUp()
     {
         var area = new GameObject("PauseArea");
         area.AddComponent<pause>();
@@ -290,7 +290,7 @@ public class LevelMoreTests : LeveTest
     }
 
     [Fact]
-    public void J27_TheFirstLevelOfAMapTellsItsStoryOnce()
+    public void TheFirstLevelOfAMapTellsItsStoryOnce()
     {
         LoadLeve(0, 0, waves: false, story: true);
         GameObject story = GameObject.Find("Anchor/Panel/StoryDialogue(Clone)");
@@ -310,7 +310,7 @@ public class LevelMoreTests : LeveTest
     }
 
     [Fact]
-    public void J27_TheGunHintShowsUntilUsedAndAGuideStepPointsAtItsButton()
+    public void TheGunHintShowsUntilUsedAndAGuideStepPointsAtItsButton()
     {
         Dplayer.PlayerLocalData.GoldCoin = 4000;
         Dplayer.UpdataPlayerData();
@@ -346,7 +346,7 @@ public class LevelMoreTests : LeveTest
     }
 
     [Fact]
-    public void J28_TheMallFromTheLevelPausesItAndPaidAnswersAreCredited()
+    public void TheMallFromTheLevelPausesItAndPaidAnswersAreCredited()
     {
         ShopTests.MallScene();
         LoadLeve(0, waves: false);
@@ -373,7 +373,7 @@ public class LevelMoreTests : LeveTest
     }
 
     [Fact]
-    public void J28_PaidAnswersFinishPendingCoinAndGunPurchasesAndUnpaidOnesBuyNothing()
+    public void PaidAnswersFinishPendingCoinAndGunPurchasesAndUnpaidOnesBuyNothing()
     {
         Dplayer.PlayerLocalData.GoldCoin = 0;
         Dplayer.UpdataPlayerData();

@@ -2,11 +2,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs of the level: J15–J22.</summary>
+/// <summary>Jobs of the level: its start, waves, zombies, shooting, changing guns, health and
+/// combo, victory, defeat and revival.</summary>
 public class LevelTests : LeveTest
 {
     [Fact]
-    public void J15_TheLevelLoadsGunsWithSkillsTheLevelDataTheMapAndTheWall()
+    public void TheLevelLoadsGunsWithSkillsTheLevelDataTheMapAndTheWall()
     {
         Own("gun_m870p");
         DGun.SetActiveGunName("gun_m870p");
@@ -35,7 +36,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J15_AWeakWallIsTheFirstTierAndHasNoBackAttackWithoutTheSkill()
+    public void AWeakWallIsTheFirstTierAndHasNoBackAttackWithoutTheSkill()
     {
         LoadLeve(0, waves: false);
         Assert.NotNull(GameObject.Find("Wall/sand_wall_0(Clone)"));
@@ -44,7 +45,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J16_WavesStartWhenTheFieldIsClearAndSpawnZombiesWithTheirStats()
+    public void WavesStartWhenTheFieldIsClearAndSpawnZombiesWithTheirStats()
     {
         LoadLeve(0);
         Host.Frame();
@@ -81,7 +82,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J17_AZombieWalksToTheWallAndHurtsIt()
+    public void AZombieWalksToTheWallAndHurtsIt()
     {
         LoadLeve(0, waves: false);
         zombie z = Zombie(new Vector3(0.5f, -0.5f));
@@ -101,7 +102,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J17_TheDodgeSkillLetsSomeHitsMiss()
+    public void TheDodgeSkillLetsSomeHitsMiss()
     {
         Skill("Dodge", 3);
         LoadLeve(0, waves: false);
@@ -113,7 +114,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J17_ZombiesFreezeStunJumpAndDieWithGoldTaskAndCombo()
+    public void ZombiesFreezeStunJumpAndDieWithGoldTaskAndCombo()
     {
         LoadLeve(0, waves: false);
         DLeve.LiveZombieNmb = 2;
@@ -159,7 +160,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J17_AZombieTurnsAtAnObstacleAndDiesPastTheEdge()
+    public void AZombieTurnsAtAnObstacleAndDiesPastTheEdge()
     {
         LoadLeve(0, waves: false);
         var obstacle = new GameObject("Rock") { tag = "Obstacle" };
@@ -177,7 +178,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J18_TheGunFiresAtTheTouchChargesGoldAndKillsTheZombie()
+    public void TheGunFiresAtTheTouchChargesGoldAndKillsTheZombie()
     {
         LoadLeve(0, waves: false);
         zombie z = Zombie(new Vector3(-0.16f, 2), force: 0);
@@ -208,7 +209,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J18_BulletsCritStunPierceBlastAndStopAtObstacles()
+    public void BulletsCritStunPierceBlastAndStopAtObstacles()
     {
         LoadLeve(0, waves: false);
         zombie a = Zombie(new Vector3(-2, 2), 50, 0), b = Zombie(new Vector3(0, 2), 50, 0), c = Zombie(new Vector3(2, 2), 50, 0), d = Zombie(new Vector3(2.5f, 2), 50, 0);
@@ -235,7 +236,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J18_TheBarrelGunAndTheBeamGunHurtZombies()
+    public void TheBarrelGunAndTheBeamGunHurtZombies()
     {
         Own("gun_bazooka", "gun_laser");
         DGun.SetActiveGunName("gun_bazooka");
@@ -271,7 +272,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J18_OutOfGoldTheCoinShopPausesAndCloseGoesBackToTheDefaultGun()
+    public void OutOfGoldTheCoinShopPausesAndCloseGoesBackToTheDefaultGun()
     {
         Own("gun_m870p");
         DGun.SetActiveGunName("gun_m870p");
@@ -297,7 +298,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J19_ButtonsAndArrowsSwapTheActiveGun()
+    public void ButtonsAndArrowsSwapTheActiveGun()
     {
         Own("gun_m870p", "gun_gatling");
         LoadLeve(0, waves: false);
@@ -328,7 +329,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J19_ArrowsFromTheLastGunWrapOnTheLoadedGunsOnly()
+    public void ArrowsFromTheLastGunWrapOnTheLoadedGunsOnly()
     {
         Own("gun_double_barrel", "gun_gatling");
         DGun.SetActiveGunName("gun_gatling");
@@ -355,7 +356,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J19_ButtonsStepFromTheActiveGunWhenItIsTheLast()
+    public void ButtonsStepFromTheActiveGunWhenItIsTheLast()
     {
         Own("gun_laser", "gun_bazooka");
         DGun.SetActiveGunName("gun_bazooka");
@@ -370,7 +371,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J20_HealthBarHintTitleAndComboFollowTheLevel()
+    public void HealthBarHintTitleAndComboFollowTheLevel()
     {
         LoadLeve(2, 1, waves: false);
         Assert.Equal("MapTitle2", Find<UISprite>("Progress/TitleSprite").spriteName);
@@ -404,7 +405,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J21_ALevelPlayedThroughIsWonAndContinueOpensTheNextLevel()
+    public void ALevelPlayedThroughIsWonAndContinueOpensTheNextLevel()
     {
         LoadLeve(0);
         for (int i = 0; i < 6000 && GameObject.Find("VictoryDialogue(Clone)") == null; i++)
@@ -440,7 +441,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J21_TheGradeFollowsTheHealthLeftAndReplayStepsBackToTheLevel()
+    public void TheGradeFollowsTheHealthLeftAndReplayStepsBackToTheLevel()
     {
         LoadLeve(0, waves: false);
         DLeve.WillCreateNumb = DLeve.CreatedNumb = 10;
@@ -475,7 +476,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J22_AtZeroHealthTheRevivalCountsDownToTheDefeat()
+    public void AtZeroHealthTheRevivalCountsDownToTheDefeat()
     {
         GameObject dialogue = Defeat();
         Assert.Equal(0, Time.timeScale);
@@ -492,7 +493,7 @@ public class LevelTests : LeveTest
     }
 
     [Fact]
-    public void J22_RevivalIsOrderedAndAPaidAnswerRestoresTheWallButCancelShowsTheDefeat()
+    public void RevivalIsOrderedAndAPaidAnswerRestoresTheWallButCancelShowsTheDefeat()
     {
         GameObject dialogue = Defeat();
         Host.Frame(2);

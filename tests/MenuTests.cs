@@ -4,13 +4,13 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs of the main menu ("Config"): J1–J7.</summary>
+/// <summary>Jobs of the main menu ("Config").</summary>
 public class MenuTests : SceneTest
 {
     static string Today { get { return DateTime.Now.ToString("yyyyMMdd"); } }
 
     [Fact]
-    public void J1_SettingsSwitchMusicAndSoundAndOneMusicPlayerLivesAcrossScenes()
+    public void SettingsSwitchMusicAndSoundAndOneMusicPlayerLivesAcrossScenes()
     {
         SettingButton setting = null;
         Host.Scenes["Config"] = () =>
@@ -63,7 +63,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J1_MusicInTheLevelIsDroppedWhenMusicIsOffAndStopsForGood()
+    public void MusicInTheLevelIsDroppedWhenMusicIsOffAndStopsForGood()
     {
         DSetting.MusicOpen = false;
         var root = Root("BackgroundMusic");
@@ -93,7 +93,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J2_TheFirstDailyRewardListsFourDaysAndCreditsTheFirst()
+    public void TheFirstDailyRewardListsFourDaysAndCreditsTheFirst()
     {
         GameObject dialogue = OpenDaily();
         Transform items = dialogue.transform.Find("DailyContent/ItemPanel");
@@ -116,7 +116,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J2_AnEarlierDateOpensTheNextDaysReward()
+    public void AnEarlierDateOpensTheNextDaysReward()
     {
         PlayerPrefs.SetString("Daily000", JsonMapper.ToJson(new LastDay { LastDate = "20200101", DayCount = 2 }));
         GameObject dialogue = OpenDaily();
@@ -140,7 +140,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J3_KillsCountTowardTasksAndAReachedTaskPaysOnce()
+    public void KillsCountTowardTasksAndAReachedTaskPaysOnce()
     {
         for (int i = 0; i < 20; i++) DJob.UpdateJobData("zombie_normal");
         DJob.UpdateJobData("zombie_fast");
@@ -171,7 +171,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J3_ADiamondTaskCreditsDiamondsAndUnsavedKillsAreLost()
+    public void ADiamondTaskCreditsDiamondsAndUnsavedKillsAreLost()
     {
         for (int i = 0; i < 5; i++) DJob.UpdateJobData("zombie_fat");
         DJob.SavaJobArchive();
@@ -184,7 +184,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J4_WealthLabelsFollowGoldAndDiamonds()
+    public void WealthLabelsFollowGoldAndDiamonds()
     {
         var root = Root("Panel");
         Obj(root, "Gold", typeof(UILabel), typeof(GoldLabel));
@@ -214,7 +214,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J5_ButtonsLoadTheirScenes()
+    public void ButtonsLoadTheirScenes()
     {
         BackButton back = Scene<BackButton>("Back", b => b.BackScene = "Main");
         Click(back);
@@ -232,7 +232,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J5_EscapeGoesBackButAnEmptyBackSceneStays()
+    public void EscapeGoesBackButAnEmptyBackSceneStays()
     {
         var root = Root("Panel");
         Button<BackButton>(root, "Back").BackScene = string.Empty;
@@ -251,7 +251,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J5_JumpThroughTheLoadingDialogueWhoseBarFollowsTheLoad()
+    public void JumpThroughTheLoadingDialogueWhoseBarFollowsTheLoad()
     {
         bool built = false;
         Host.Scenes["Mall"] = () => built = true;
@@ -273,7 +273,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J6_MoreGamesOpensThePageOnTheAndroidSide()
+    public void MoreGamesOpensThePageOnTheAndroidSide()
     {
         var root = Root("Panel");
         MoreGame more = Button<MoreGame>(root, "More", "more");
@@ -285,7 +285,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J7_ScreenFitScalesAgainstTheReferenceScreen()
+    public void ScreenFitScalesAgainstTheReferenceScreen()
     {
         Screen.width = 640;
         Screen.height = 480;

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs of the shops: J12–J14.</summary>
+/// <summary>Jobs of the shops.</summary>
 public class ShopTests : SceneTest
 {
     static Transform GunShop()
@@ -36,7 +36,7 @@ public class ShopTests : SceneTest
     static string[] Icons() { return GameObject.Find("Foot/PanelIcon").transform.Cast<Transform>().Select(t => t.GetComponent<UISprite>().spriteName).ToArray(); }
 
     [Fact]
-    public void J12_TheShopListsTheGunsAndBuysLoadsAndUnloadsThem()
+    public void TheShopListsTheGunsAndBuysLoadsAndUnloadsThem()
     {
         Dplayer.PlayerLocalData.GoldCoin = 5000;
         Transform panel = GunShop();
@@ -79,7 +79,7 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
-    public void J12_ASixthLoadedGunUnloadsTheGunAtPositionOne()
+    public void ASixthLoadedGunUnloadsTheGunAtPositionOne()
     {
         foreach (string gun in new[] { "gun_m870p", "gun_double_barrel", "gun_gatling", "gun_bazooka" })
         {
@@ -96,7 +96,7 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
-    public void J12_WhenShortTheGunIsOrderedAndAPaidAnswerCompletesThePurchase()
+    public void WhenShortTheGunIsOrderedAndAPaidAnswerCompletesThePurchase()
     {
         Transform panel = GunShop();
         Transform row = panel.GetChild(2);
@@ -139,7 +139,7 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
-    public void J13_SkillsShowTheirDocAndLevelUpWithGoldOrDiamonds()
+    public void SkillsShowTheirDocAndLevelUpWithGoldOrDiamonds()
     {
         Dplayer.PlayerLocalData.Diamond = 25;
         Transform shop = SkillShop();
@@ -163,7 +163,7 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
-    public void J13_ANewPlayerOwnsTheFireballAtLevelOne()
+    public void ANewPlayerOwnsTheFireballAtLevelOne()
     {
         Transform shop = SkillShop();
         Obj(shop.gameObject, "Grid/Fireball/Icon", typeof(SkillSelect));
@@ -173,7 +173,7 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
-    public void J13_WhenShortTheUpgradeIsOrderedAndAPaidAnswerFinishesIt()
+    public void WhenShortTheUpgradeIsOrderedAndAPaidAnswerFinishesIt()
     {
         Dplayer.PlayerLocalData.GoldCoin = 100;
         Transform shop = SkillShop();
@@ -210,7 +210,7 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
-    public void J14_TheMallFromTheMenuOrdersAndAPaidAnswerCreditsWithTheDailyBonusOnce()
+    public void TheMallFromTheMenuOrdersAndAPaidAnswerCreditsWithTheDailyBonusOnce()
     {
         MallScene();
         var config = Root("UI Root (2D)");
@@ -248,7 +248,7 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
-    public void J14_TheMallFromAnotherMenuReplacesItAndGoesBackByLoading()
+    public void TheMallFromAnotherMenuReplacesItAndGoesBackByLoading()
     {
         MallScene();
         Application.LoadLevel("SelectMap");
